@@ -1,0 +1,2 @@
+public delegate void DataCheckedHandler();
+public delegate void LogRefreshHandler();

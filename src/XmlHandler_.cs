@@ -1,0 +1,166 @@
+using System;
+using System.Xml;
+using System.Windows.Forms;
+using System.Reflection;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace Moses
+{
+    internal class XmlHandler_
+    {
+        private static volatile XmlHandler_ m_Instance = null;
+        private static readonly object m_Lock = new Object();
+        private XmlReader xReader;
+        private XmlWriter xWriter;
+        private GlobalSettings_ gs = GlobalSettings_.GetInstance();
+        private Notify_ noti = Notify_.GetInstance();
+
+        private XmlHandler_()
+        {
+        }
+
+        public static XmlHandler_ GetInstance()
+        {
+            if (m_Instance == null)
+            {
+                lock (m_Lock)
+                {
+                    if (m_Instance == null)
+                        m_Instance = new XmlHandler_();
+                }
+            }
+            return m_Instance;
+        }
+
+        private void InitXMLReader(string xmlFile)
+        {
+            try
+            {
+                XmlReaderSettings xReaderSettings = new XmlReaderSettings();
+                xReaderSettings.IgnoreWhitespace = true;
+                xReader = XmlReader.Create(xmlFile, xReaderSettings);
+            }
+            catch (Exception e)
+            {
+                String errMsg = "ERROR initializing InitXMLReader:\n\nException Text:\n" + e.ToString();
+                noti.ShowText("XML-Error", errMsg, MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                // Write event in logfile (SysLog.txt)
+                SystemLog_ sysLog = SystemLog_.GetInstance();
+                sysLog.WriteSysLog("ERROR initializing XmlHandler: Exception Text: " + e.ToString(),
+                    this, MethodBase.GetCurrentMethod().Name.ToString());
+            }
+        }
+
+        private void InitXMLWriter(string xmlFile)
+        {
+            try
+            {
+                xWriter = XmlWriter.Create(xmlFile);
+            }
+            catch (Exception e)
+            {
+                String errMsg = "ERROR initializing InitXMLReader:\n\nException Text:\n" + e.ToString();
+                noti.ShowText("XML-Error", errMsg, MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                // Write event in logfile (SysLog.txt)
+                SystemLog_ sysLog = SystemLog_.GetInstance();
+                sysLog.WriteSysLog("ERROR initializing XmlHandler: Exception Text: " + e.ToString(),
+                    this, MethodBase.GetCurrentMethod().Name.ToString());
+            }
+        }
+
+        public void SetDBUpdateFlagFromXML()
+        {
+            InitXMLReader("Settings.xml");
+            while (xReader.Read())
+            {
+                if (xReader.NodeType == XmlNodeType.Element)
+                {
+                    if (xReader.Name == "DoDBUpdate")
+                        gs.DoDBUpdate = xReader.ReadElementContentAsInt();
+                }
+            }
+            xReader.Close();
+        }
+
+        public String GetCurrentVersionNbrFromXML()
+        {
+            String currVersionNbr = "";
+            try
+            {
+                InitXMLReader("Settings.xml");
+                while (xReader.Read())
+                {
+                    if (xReader.NodeType == XmlNodeType.Element)
+                    {
+                        if (xReader.Name == "CurrentVersionNbr")
+                            currVersionNbr = xReader.ReadElementContentAsString();
+                    }
+                }
+                xReader.Close();
+            }
+            catch (Exception e)
+            {
+                noti.ShowText("Error", "XML file Error\n\n" + e.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                // Write event in logfile (SysLog.txt)
+                SystemLog_ sysLog = SystemLog_.GetInstance();
+                sysLog.WriteSysLog("XML old version file Error " + e.Message,
+                    this, MethodBase.GetCurrentMethod().Name.ToString());
+            }
+
+            return currVersionNbr;
+        }
+
+        public String GetNewVersionNbrFromXML()
+        {
+            String currVersionNbr = "";
+            try
+            {
+                InitXMLReader("Settings.xml");
+                while (xReader.Read())
+                {
+                    if (xReader.NodeType == XmlNodeType.Element)
+                    {
+                        if (xReader.Name == "NewVersionNbr")
+                            currVersionNbr = xReader.ReadElementContentAsString();
+                    }
+                }
+                xReader.Close();
+            }
+            catch (Exception e)
+            {
+                noti.ShowText("Error", "XML file Error\n\n" + e.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                // Write event in logfile (SysLog.txt)
+                SystemLog_ sysLog = SystemLog_.GetInstance();
+                sysLog.WriteSysLog("XML new version file Error " + e.Message,
+                    this, MethodBase.GetCurrentMethod().Name.ToString());
+            }
+
+            return currVersionNbr;
+        }
+
+        public void ResetDBUpdateFlag()
+        {
+            try
+            {
+                XDocument xDoc = XDocument.Load("Settings.xml");
+                XElement updateElement = xDoc.Root.Elements("DoDBUpdate").Single();
+                updateElement.Value = "0";
+                xDoc.Save("Settings.xml");
+            }
+            catch (Exception e)
+            {
+                noti.ShowText("Error", "XML file Error\n\n" + e.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                // Write event in logfile (SysLog.txt)
+                SystemLog_ sysLog = SystemLog_.GetInstance();
+                sysLog.WriteSysLog("XML update file Error " + e.Message,
+                    this, MethodBase.GetCurrentMethod().Name.ToString());
+            }
+        }
+    }
+}
