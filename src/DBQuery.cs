@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Data;
 using System.Windows.Forms;
-using ZedGraph;
 using Oracle.DataAccess.Client;
 using System.Reflection;
 

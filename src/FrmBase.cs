@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Moses
+{
+    public class FrmBase : Form
+    {
+    }
+}
