@@ -545,7 +545,7 @@ namespace Moses
             else
             {
                 SQLiteDataReader sdr = dbq.GetItem(this.itemName);
-                if (sdr != null && sdr.HasRows == true && Convert.ToInt32(sdr["ID"]) != this.iID)
+                if (sdr != null && sdr.HasRows == true && sdr.Read() && Convert.ToInt32(sdr["ID"]) != this.iID)
                 {
                     noti.ShowText("Error", "This Name is already used by another item", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }

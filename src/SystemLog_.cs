@@ -28,7 +28,7 @@ namespace Moses
 
         public void WriteSysLog(String msg, Object caller, String funcName)
         {
-            String logFile = AppDomain.CurrentDomain.BaseDirectory + "\\SysLog.txt";
+            String logFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SysLog.txt");
             String logStr = DateTime.Now.ToString() + ";"; // Datum
             logStr = logStr + msg + ";";
             logStr = logStr + caller.GetType().ToString() + ";";
