@@ -921,22 +921,22 @@ namespace Moses
                         if (aSettings[hour] == "1") { isOk = true; }
                         break;
                     case "Tuesday":
-                        if (aSettings[(hour + 24) - 1] == "1") { isOk = true; }
+                        if (aSettings[hour + 24] == "1") { isOk = true; }
                         break;
                     case "Wednesday":
-                        if (aSettings[(hour + 48) - 1] == "1") { isOk = true; }
+                        if (aSettings[hour + 48] == "1") { isOk = true; }
                         break;
                     case "Thursday":
-                        if (aSettings[(hour + 72) - 1] == "1") { isOk = true; }
+                        if (aSettings[hour + 72] == "1") { isOk = true; }
                         break;
                     case "Friday":
-                        if (aSettings[(hour + 96) - 1] == "1") { isOk = true; }
+                        if (aSettings[hour + 96] == "1") { isOk = true; }
                         break;
                     case "Saturday":
-                        if (aSettings[(hour + 120) - 1] == "1") { isOk = true; }
+                        if (aSettings[hour + 120] == "1") { isOk = true; }
                         break;
                     case "Sunday":
-                        if (aSettings[(hour + 144) - 1] == "1") { isOk = true; }
+                        if (aSettings[hour + 144] == "1") { isOk = true; }
                         break;
                 }
             }
