@@ -1213,11 +1213,20 @@ namespace Moses
 		public System.Data.SQLite.SQLiteDataReader SQLiteSendQueryDataReader(Item_ itm)
 		{
             string sqlQuery = "";
+			if (itm.ItemSQLActive == 1)
+				sqlQuery = itm.ItemSQLQuery;
+			else
+				if (itm.ItemMultiSQLActive == 1)
+					if (itm.ItemMulti1 == 1)
+						sqlQuery = itm.ItemMultiSQLQuery1;
+					else
+						if (itm.ItemMulti2 == 1)
+							sqlQuery = itm.ItemMultiSQLQuery2;
             try
             {
 				System.Data.SQLite.SQLiteDataReader SQLReader = null;
                 System.Data.SQLite.SQLiteCommand sqlCom = sqliteCon.CreateCommand();
-                sqlQuery = itm.ItemSQLQuery.Replace("''", "'");
+                sqlQuery = sqlQuery.Replace("''", "'");
                 sqlQuery = sqlQuery.Replace("\r\n", " ");
                 sqlCom.CommandText = sqlQuery;
 
