@@ -15,7 +15,7 @@ public class SqlTests
     {
         Init();
         File.Delete(sqliteFile);
-        Exec(sqliteFile, "CREATE TABLE jobs (name VARCHAR, server VARCHAR); INSERT INTO jobs VALUES ('backup', 'alpha'), ('report', 'beta');");
+        Exec("CREATE TABLE jobs (name VARCHAR, server VARCHAR); INSERT INTO jobs VALUES ('backup', 'alpha'), ('report', 'beta');", sqliteFile);
         using (MySqlConnection con = new MySqlConnection("server=127.0.0.1;database=" + Env("MOSES_MYSQL_DB") + ";uid=" + Env("MOSES_MYSQL_USER") + ";password=" + Env("MOSES_MYSQL_PWD")))
         {
             con.Open();

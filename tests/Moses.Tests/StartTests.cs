@@ -19,11 +19,11 @@ public class StartTests
         foreach (string file in Directory.GetFiles(Dir).Where(f => !Path.GetFileName(f).StartsWith("Moses.db") && !f.EndsWith("SysLog.txt")))
             File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
         string db = Path.Combine(dir, "Moses.db");
-        Exec(db, File.ReadAllText(Path.Combine(Dir, "Moses.sql")));
-        Exec(db, string.Concat("ServiceUser ServicePWD ServiceDomain ProcessUser ProcessPWD ProcessDomain EventUser EventPWD EventDomain WebURL WebActive WebSearchTxt"
+        Exec(File.ReadAllText(Path.Combine(Dir, "Moses.sql")), db);
+        Exec(string.Concat("ServiceUser ServicePWD ServiceDomain ProcessUser ProcessPWD ProcessDomain EventUser EventPWD EventDomain WebURL WebActive WebSearchTxt"
                 .Split(' ').Select(c => "ALTER TABLE T_Item DROP COLUMN " + c + ";")) +
             "DELETE FROM T_ErrCode WHERE ErrCode >= 110; UPDATE T_General SET VersionNbr='1.03';" +
-            "INSERT INTO T_Item (ItemName, ItemHost, ItemPingActive, ItemInterval, ItemTimeUnit, LogSuc) VALUES ('start ping', '127.0.0.1', 1, 1, 0, 1);");
+            "INSERT INTO T_Item (ItemName, ItemHost, ItemPingActive, ItemInterval, ItemTimeUnit, LogSuc) VALUES ('start ping', '127.0.0.1', 1, 1, 0, 1);", db);
         string settings = Path.Combine(dir, "Settings.xml");
         File.WriteAllText(settings, "<Settings><DoDBUpdate>1</DoDBUpdate><CurrentVersionNbr>1.03</CurrentVersionNbr><NewVersionNbr>1.06</NewVersionNbr></Settings>");
 

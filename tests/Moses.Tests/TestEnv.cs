@@ -34,7 +34,7 @@ public static class TestEnv
         Directory.SetCurrentDirectory(Dir);
         File.Delete(Path.Combine(Dir, "Moses.db"));
         File.Delete(Path.Combine(Dir, "SysLog.txt"));
-        Exec(Path.Combine(Dir, "Moses.db"), File.ReadAllText(Path.Combine(Dir, "Moses.sql")));
+        Exec(File.ReadAllText(Path.Combine(Dir, "Moses.sql")), Path.Combine(Dir, "Moses.db"));
         DBQuery dbq = DBQuery.GetInstance();
         Assert.True(dbq.OpenConnection());
         SMTP_ smtp = SMTP_.GetInstance();
@@ -44,9 +44,15 @@ public static class TestEnv
         dbq.InsertSMTP(smtp);
     }
 
-    // runs SQL on a database file through a connection of its own
-    public static void Exec(string dbFile, string sql)
+    // runs SQL on a database file through a connection of its own, or on Moses.db through Moses' connection
+    // (whose readers stay open and keep other writers out)
+    public static void Exec(string sql, string dbFile = null)
     {
+        if (dbFile == null)
+        {
+            new SQLiteCommand(sql, DBQuery.GetInstance().Con).ExecuteNonQuery();
+            return;
+        }
         using (SQLiteConnection con = new SQLiteConnection("Data Source=" + dbFile))
         {
             con.Open();
