@@ -1,11 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Text;
+
 public delegate void DataCheckedHandler();
 public delegate void LogRefreshHandler();
 
 namespace Moses
 {
-    public abstract class Base : System.ComponentModel.INotifyPropertyChanged, System.ComponentModel.IDataErrorInfo
+    public abstract class Base : INotifyPropertyChanged, IDataErrorInfo
     {
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        public event PropertyChangedEventHandler PropertyChanged;
 
         protected DBQuery dbq = DBQuery.GetInstance();
         protected Notify_ noti = Notify_.GetInstance();
@@ -18,8 +24,8 @@ namespace Moses
         //----
         protected void NotifyPropertyChanged(string propertyName)
         {
-            System.ComponentModel.PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null) handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            PropertyChangedEventHandler handler = PropertyChanged;
+            if (handler != null) handler(this, new PropertyChangedEventArgs(propertyName));
         }
 
         //
@@ -29,13 +35,13 @@ namespace Moses
         public string SaltPWDDo(string pwd)
         {
             if (string.IsNullOrEmpty(pwd)) return "";
-            return System.Convert.ToBase64String(SaltBytes(System.Text.Encoding.UTF8.GetBytes(pwd)));
+            return Convert.ToBase64String(SaltBytes(Encoding.UTF8.GetBytes(pwd)));
         }
 
         public string SaltPWDGet(string pwd)
         {
             if (string.IsNullOrEmpty(pwd)) return "";
-            return System.Text.Encoding.UTF8.GetString(SaltBytes(System.Convert.FromBase64String(pwd)));
+            return Encoding.UTF8.GetString(SaltBytes(Convert.FromBase64String(pwd)));
         }
 
         private static byte[] SaltBytes(byte[] bytes)
@@ -62,10 +68,10 @@ namespace Moses
         //----
         //.....** RemoveDuplicateRowsFromDt **
         //----
-        public System.Data.DataTable RemoveDuplicateRowsFromDt(System.Data.DataTable dt, string colName)
+        public DataTable RemoveDuplicateRowsFromDt(DataTable dt, string colName)
         {
-            System.Collections.Generic.HashSet<object> seen = new System.Collections.Generic.HashSet<object>();
-            foreach (System.Data.DataRow row in dt.Select())
+            HashSet<object> seen = new HashSet<object>();
+            foreach (DataRow row in dt.Select())
             {
                 if (!seen.Add(row[colName])) dt.Rows.Remove(row);
             }
