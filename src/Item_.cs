@@ -660,7 +660,7 @@ namespace Moses
                 else
                 {
                     WebRequest request = WebRequest.Create(this.itemURL);
-                    WebResponse response = request.GetResponse();
+                    request.GetResponse().Close();
                 }
             }
             catch (Exception err)

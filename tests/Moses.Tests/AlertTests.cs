@@ -95,8 +95,10 @@ public class AlertTests
         Item_ item = TxtItem("webalert", "state: OK");
         item.AlertWeb = 1;
         item.ItemURL = "http://127.0.0.1:" + Env("MOSES_WEB_PORT") + "/alert.html?item=$Name";
-        item.TxtCheck(false);
-        Assert.True(WaitFor(() => File.ReadAllText(Env("MOSES_WEB_LOG")).Contains("GET /alert.html?item=webalert "), 5));
+        // on its own thread: an alert call that waits for a free connection must not stop the test
+        System.Threading.Tasks.Task.Run(() => { for (int i = 0; i < 3; i++) item.TxtCheck(false); });
+        Func<int> calls = () => File.ReadAllLines(Env("MOSES_WEB_LOG")).Count(l => l.Contains("GET /alert.html?item=webalert "));
+        Assert.True(WaitFor(() => calls() == 3, 10), calls() + " calls");
     }
 
     [Fact]
