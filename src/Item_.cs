@@ -2876,7 +2876,7 @@ namespace Moses
         public void Dublicate()
         {
             this.itemName = itemName + "  " + DateTime.Now.ToString();
-            dbq.InsertItem(this);
+            this.SaveObjectData(true, false);
         }
 
         //

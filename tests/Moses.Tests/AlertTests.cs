@@ -195,7 +195,7 @@ public class AlertTests
     public void ItemRowCallsActivateDuplicateAndDelete()
     {
         DBQuery dbq = DBQuery.GetInstance();
-        Item_ item = Save(new Item_ { ItemName = "row calls" });
+        Item_ item = Save(new Item_ { ItemName = "row calls", ItemDesc = "router", FTPPassword = "ftp secret", ItemSQLPwd = "sql secret" });
         Func<long> active = () => (long)Query("SELECT ItemActive FROM T_Item WHERE ItemName = 'row calls'").Rows[0][0];
         dbq.ItemDeactivate(item);
         Assert.Equal(0, active());
@@ -207,7 +207,10 @@ public class AlertTests
         Assert.Equal(1L, Query("SELECT MIN(ItemActive) FROM T_Item").Rows[0][0]);
 
         new Item_("row calls").Dublicate();
-        Assert.Single(Query("SELECT * FROM T_Item WHERE ItemName LIKE 'row calls  %'").Rows);
+        string copyName = (string)Query("SELECT ItemName FROM T_Item WHERE ItemName LIKE 'row calls  %'").Rows.Cast<DataRow>().Single()[0];
+        Item_ copy = null;
+        Assert.Empty(Boxes(() => copy = new Item_(copyName)));
+        Assert.Equal(new[] { "router", "ftp secret", "sql secret" }, new[] { copy.ItemDesc, copy.FTPPassword, copy.ItemSQLPwd });
         Assert.True(dbq.DeleteItem(item));
         Assert.Empty(Query("SELECT * FROM T_Item WHERE ItemName = 'row calls'").Rows);
     }
