@@ -220,12 +220,13 @@ namespace Moses
 			}
 		}
 
-		public DataTable GetSqlDataTable(string SqlString)
+		public DataTable GetSqlDataTable(string SqlString, params SQLiteParameter[] parameters)
 		{
 			DataTable dtSql = new DataTable();
 			try
 			{
 				SQLiteCommand dbCom = new SQLiteCommand(SqlString, Con);
+				dbCom.Parameters.AddRange(parameters);
 				SQLiteDataAdapter dbAdp = new SQLiteDataAdapter();
 				dbAdp.SelectCommand = dbCom;
 				dbAdp.Fill(dtSql);
@@ -239,11 +240,12 @@ namespace Moses
 			return dtSql;
 		}
 
-		private SQLiteDataReader GetSqlDataReader(string SqlString)
+		private SQLiteDataReader GetSqlDataReader(string SqlString, params SQLiteParameter[] parameters)
 		{
 			try
 			{
 				SQLiteCommand dbCom = new SQLiteCommand(SqlString, Con);
+				dbCom.Parameters.AddRange(parameters);
 				return dbCom.ExecuteReader();
 			}
 			catch (Exception exc)
@@ -485,8 +487,8 @@ namespace Moses
 
 		public SQLiteDataReader GetItem(string itemName)
 		{
-			string CmdStr = "SELECT * FROM T_Item WHERE ItemName='" + itemName + "';";
-			return GetSqlDataReader(CmdStr);
+			string CmdStr = "SELECT * FROM T_Item WHERE ItemName=@ItemName;";
+			return GetSqlDataReader(CmdStr, new SQLiteParameter("@ItemName", itemName));
 		}
 
 		public SQLiteDataReader GetAllItems()
@@ -506,12 +508,13 @@ namespace Moses
 		public short GetErrCodeSaved(Item_ item)
 		{
 			short SavedErrCode = 0;
-			string qryString = "SELECT * FROM T_Item WHERE ItemName='" + item.ItemName + "';";
+			string qryString = "SELECT * FROM T_Item WHERE ItemName=@ItemName;";
 
-			SQLiteDataReader dtRead = GetSqlDataReader(qryString);
+			SQLiteDataReader dtRead = GetSqlDataReader(qryString, new SQLiteParameter("@ItemName", item.ItemName));
 			if (dtRead != null && dtRead.HasRows)
 				if (dtRead.Read())
 					SavedErrCode = Convert.ToInt16(dtRead["ItemErrCodeSaved"]);
+			if (dtRead != null) dtRead.Close();
 			return SavedErrCode;
 		}
 
@@ -523,6 +526,7 @@ namespace Moses
 			if (dtRead != null && dtRead.HasRows)
 				if (dtRead.Read())
 					statusTxt = Convert.ToString(dtRead["ErrText"]);
+			if (dtRead != null) dtRead.Close();
 			return statusTxt;
 		}
 
@@ -530,15 +534,14 @@ namespace Moses
 		{
 			string updStr = "UPDATE T_Item SET " +
 				"ItemErrCodeSaved = " + item.ItemErrCode +
-			" WHERE ItemName = '" + item.ItemName + "';";
-			int updated = SendSQLStr(updStr);
+			" WHERE ItemName = @ItemName;";
+			int updated = SendSQLStr(updStr, new SQLiteParameter("@ItemName", item.ItemName));
 			if (updated == 0)
 				noti.ShowText("DB-Error", "Update ItemErrCodeSaved in T_Item was not successful!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		public bool InsertItem(Item_ item)
 		{
-			ReplaceItemCharsForDBinsert(item);
 			string cmdStr = "INSERT INTO T_Item (" +
 				"ItemName," +
 				"ItemType," +
@@ -648,15 +651,9 @@ namespace Moses
               "AlertLogTxt," +
 				"EmailSubject," +
 				"EmailBody)" +
-				"VALUES('" +
-				item.ItemName + "'," +
-				item.ItemType + ",'" +
-				item.ItemDesc + "','" +
-				item.ItemEmail + "','" +
-				item.ItemHost + "'," +
-				item.ItemInterval + ",'" +
-				item.ItemLastCheck + "','" +
-				item.ItemMore + "'," +
+				"VALUES(@ItemName," +
+				item.ItemType + ",@ItemDesc,@ItemEmail,@ItemHost," +
+				item.ItemInterval + ",@ItemLastCheck,@ItemMore," +
 				item.ItemTimeUnit + "," +
 				item.LogErr + "," +
 				item.LogSuc + "," +
@@ -667,98 +664,104 @@ namespace Moses
 				item.AlertTrigger + "," +
 				item.PingSend + "," +
 				item.PingTime + "," +
-				item.PingRespond + ",'" +
-				item.ServicesSelected + "'," +
-				item.ServiceCheckActive + ",'" +
-				item.ServiceUser + "','" +
-				item.ServicePWD + "','" +
-				item.ServiceDomain + "'," +
-				item.SchedulerActive + ",'" +
-				item.SchedulerSettings + "'," + 
-				item.ItemActive + ",'" +
-				item.ItemURL + "'," +
-				item.ItemURLOpenInBrowser + ",'" +
-				item.ItemFileURL + "'," +
-				item.TxtCheckActive + ",'" +
-				item.TxtFileSearch + "','" +
-				item.TxtTextSearch + "'," +
-				item.FTPActive + ",'" +
-				item.FTPServer + "'," +
-				item.FTPPort + ",'" +
-				item.FTPUser + "','" +
-				item.FTPPassword + "','" +
-				item.FTPSearchStr + "'," +
+				item.PingRespond + ",@ServicesSelected," +
+				item.ServiceCheckActive + ",@ServiceUser,@ServicePWD,@ServiceDomain," +
+				item.SchedulerActive + ",@SchedulerSettings," +
+				item.ItemActive + ",@ItemURL," +
+				item.ItemURLOpenInBrowser + ",@ItemFileURL," +
+				item.TxtCheckActive + ",@TxtFileSearch,@TxtTextSearch," +
+				item.FTPActive + ",@FTPServer," +
+				item.FTPPort + ",@FTPUser,@FTPPassword,@FTPSearchStr," +
 				item.FTPPassiveMode + "," +
 				item.ItemSQLPort + "," +
-				item.ItemDataBase + ",'" +
-				item.ItemSQLiteFile + "'," +
-				item.ItemSQLActive + ",'" +
-				item.ItemSQLQuery + "','" +
-				item.ItemSQLUser + "','" +
-				item.ItemSQLPwd + "','" +
-				item.ItemSQLDBName + "','" +
-				item.ItemSQLServerName + "'," +
-				item.ItemPingActive + ",'" +
-				item.SearchFileDir + "','" +
-				item.SearchFileString + "'," +
-				item.SearchFileActive + ",'" +
-				item.SearchFileSizeKB + "'," +
+				item.ItemDataBase + ",@ItemSQLiteFile," +
+				item.ItemSQLActive + ",@ItemSQLQuery,@ItemSQLUser,@ItemSQLPwd,@ItemSQLDBName,@ItemSQLServerName," +
+				item.ItemPingActive + ",@SearchFileDir,@SearchFileString," +
+				item.SearchFileActive + ",@SearchFileSizeKB," +
 				item.SearchFileAttribute + "," +
 				item.SpaceCheckShowStat + "," +
 				item.SpaceCheckDrive + "," +
 				item.SpaceCheckUnit + "," +
-				item.SpaceCheckActive + ",'" +
-				item.SpaceCheckURL + "','" +
-				item.SpaceCheckUser + "','" +
-				item.SpaceCheckPWD + "'," +
+				item.SpaceCheckActive + ",@SpaceCheckURL,@SpaceCheckUser,@SpaceCheckPWD," +
 				item.SpaceCheckLowerLimit + "," +
-				item.ProcessCheckActive +",'"+
-				item.ProcessSelected +"','"+
-				item.ProcessUser +"','"+
-				item.ProcessPWD +"','"+
-				item.ProcessDomain +"'," +
-                item.EventCheckActive + "," +
-				item.EventCheckApplication +
-                "," + item.EventCheckSystem +
-                "," + item.EventCheckError +
-                "," + item.EventCheckWarning +
-                "," + item.EventCheckInformation +
-                "," + item.EventCheckAge +
-                ",'" + item.EventSearchText +
-                "','" + item.EventUser +
-                "','" + item.EventPWD +
-				"','" + item.EventDomain +
-				"'," + item.ItemMultiSQLActive +
-				"," + item.ItemMultiSQLPort1 +
-				"," + item.ItemMultiDataBase1 +
-				",'" + item.ItemMultiSQLiteFile1 +
-				"','" + item.ItemMultiSQLQuery1 +
-				"','" + item.ItemMultiSQLUser1 +
-				"','" + item.ItemMultiSQLPwd1 +
-				"','" + item.ItemMultiSQLDBName1 +
-				"','" + item.ItemMultiSQLServerName1 +
-				"'," + item.ItemMultiSQLPort2 +
-				"," + item.ItemMultiDataBase2 +
-				",'" + item.ItemMultiSQLiteFile2 +
-				"','" + item.ItemMultiSQLQuery2 +
-				"','" + item.ItemMultiSQLUser2 +
-				"','" + item.ItemMultiSQLPwd2 +
-				"','" + item.ItemMultiSQLDBName2 +
-				"','" + item.ItemMultiSQLServerName2 +
-                "'," + item.VMWareActive +
-                ",'" + item.VMWareUser +
-                "','" + item.VMWarePWD +
-                "'," + item.VMWareLowerLimit +
-                "," + item.VMWareLimitUnit +
-                ",'" + item.VMWareSelectedDS + 
-                "'," + item.WebActive +
-                ",'" + item.WebURL + 
-                "','" + item.WebSearchTxt + 
-                "','" + item.AlertLogTxt + 
-                "','" + item.EmailSubject +
-				"','" + item.EmailBody + "');";
+				item.ProcessCheckActive + ",@ProcessSelected,@ProcessUser,@ProcessPWD,@ProcessDomain," +
+				item.EventCheckActive + "," +
+				item.EventCheckApplication + "," +
+				item.EventCheckSystem + "," +
+				item.EventCheckError + "," +
+				item.EventCheckWarning + "," +
+				item.EventCheckInformation + "," +
+				item.EventCheckAge + ",@EventSearchText,@EventUser,@EventPWD,@EventDomain," +
+				item.ItemMultiSQLActive + "," +
+				item.ItemMultiSQLPort1 + "," +
+				item.ItemMultiDataBase1 + ",@ItemMultiSQLiteFile1,@ItemMultiSQLQuery1,@ItemMultiSQLUser1,@ItemMultiSQLPwd1,@ItemMultiSQLDBName1,@ItemMultiSQLServerName1," +
+				item.ItemMultiSQLPort2 + "," +
+				item.ItemMultiDataBase2 + ",@ItemMultiSQLiteFile2,@ItemMultiSQLQuery2,@ItemMultiSQLUser2,@ItemMultiSQLPwd2,@ItemMultiSQLDBName2,@ItemMultiSQLServerName2," +
+				item.VMWareActive + ",@VMWareUser,@VMWarePWD," +
+				item.VMWareLowerLimit + "," +
+				item.VMWareLimitUnit + ",@VMWareSelectedDS," +
+				item.WebActive + ",@WebURL,@WebSearchTxt,@AlertLogTxt,@EmailSubject,@EmailBody);";
 
-			int added = SendSQLStr(cmdStr);
+			int added = SendSQLStr(cmdStr,
+				new SQLiteParameter("@ItemName", (object)item.ItemName ?? ""),
+				new SQLiteParameter("@ItemDesc", (object)item.ItemDesc ?? ""),
+				new SQLiteParameter("@ItemEmail", (object)item.ItemEmail ?? ""),
+				new SQLiteParameter("@ItemHost", (object)item.ItemHost ?? ""),
+				new SQLiteParameter("@ItemLastCheck", (object)item.ItemLastCheck ?? ""),
+				new SQLiteParameter("@ItemMore", (object)item.ItemMore ?? ""),
+				new SQLiteParameter("@ServicesSelected", (object)item.ServicesSelected ?? ""),
+				new SQLiteParameter("@ServiceUser", (object)item.ServiceUser ?? ""),
+				new SQLiteParameter("@ServicePWD", (object)item.ServicePWD ?? ""),
+				new SQLiteParameter("@ServiceDomain", (object)item.ServiceDomain ?? ""),
+				new SQLiteParameter("@SchedulerSettings", (object)item.SchedulerSettings ?? ""),
+				new SQLiteParameter("@ItemURL", (object)item.ItemURL ?? ""),
+				new SQLiteParameter("@ItemFileURL", (object)item.ItemFileURL ?? ""),
+				new SQLiteParameter("@TxtFileSearch", (object)item.TxtFileSearch ?? ""),
+				new SQLiteParameter("@TxtTextSearch", (object)item.TxtTextSearch ?? ""),
+				new SQLiteParameter("@FTPServer", (object)item.FTPServer ?? ""),
+				new SQLiteParameter("@FTPUser", (object)item.FTPUser ?? ""),
+				new SQLiteParameter("@FTPPassword", (object)item.FTPPassword ?? ""),
+				new SQLiteParameter("@FTPSearchStr", (object)item.FTPSearchStr ?? ""),
+				new SQLiteParameter("@ItemSQLiteFile", (object)item.ItemSQLiteFile ?? ""),
+				new SQLiteParameter("@ItemSQLQuery", (object)item.ItemSQLQuery ?? ""),
+				new SQLiteParameter("@ItemSQLUser", (object)item.ItemSQLUser ?? ""),
+				new SQLiteParameter("@ItemSQLPwd", (object)item.ItemSQLPwd ?? ""),
+				new SQLiteParameter("@ItemSQLDBName", (object)item.ItemSQLDBName ?? ""),
+				new SQLiteParameter("@ItemSQLServerName", (object)item.ItemSQLServerName ?? ""),
+				new SQLiteParameter("@SearchFileDir", (object)item.SearchFileDir ?? ""),
+				new SQLiteParameter("@SearchFileString", (object)item.SearchFileString ?? ""),
+				new SQLiteParameter("@SearchFileSizeKB", (object)item.SearchFileSizeKB ?? ""),
+				new SQLiteParameter("@SpaceCheckURL", (object)item.SpaceCheckURL ?? ""),
+				new SQLiteParameter("@SpaceCheckUser", (object)item.SpaceCheckUser ?? ""),
+				new SQLiteParameter("@SpaceCheckPWD", (object)item.SpaceCheckPWD ?? ""),
+				new SQLiteParameter("@ProcessSelected", (object)item.ProcessSelected ?? ""),
+				new SQLiteParameter("@ProcessUser", (object)item.ProcessUser ?? ""),
+				new SQLiteParameter("@ProcessPWD", (object)item.ProcessPWD ?? ""),
+				new SQLiteParameter("@ProcessDomain", (object)item.ProcessDomain ?? ""),
+				new SQLiteParameter("@EventSearchText", (object)item.EventSearchText ?? ""),
+				new SQLiteParameter("@EventUser", (object)item.EventUser ?? ""),
+				new SQLiteParameter("@EventPWD", (object)item.EventPWD ?? ""),
+				new SQLiteParameter("@EventDomain", (object)item.EventDomain ?? ""),
+				new SQLiteParameter("@ItemMultiSQLiteFile1", (object)item.ItemMultiSQLiteFile1 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLQuery1", (object)item.ItemMultiSQLQuery1 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLUser1", (object)item.ItemMultiSQLUser1 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLPwd1", (object)item.ItemMultiSQLPwd1 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLDBName1", (object)item.ItemMultiSQLDBName1 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLServerName1", (object)item.ItemMultiSQLServerName1 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLiteFile2", (object)item.ItemMultiSQLiteFile2 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLQuery2", (object)item.ItemMultiSQLQuery2 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLUser2", (object)item.ItemMultiSQLUser2 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLPwd2", (object)item.ItemMultiSQLPwd2 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLDBName2", (object)item.ItemMultiSQLDBName2 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLServerName2", (object)item.ItemMultiSQLServerName2 ?? ""),
+				new SQLiteParameter("@VMWareUser", (object)item.VMWareUser ?? ""),
+				new SQLiteParameter("@VMWarePWD", (object)item.VMWarePWD ?? ""),
+				new SQLiteParameter("@VMWareSelectedDS", (object)item.VMWareSelectedDS ?? ""),
+				new SQLiteParameter("@WebURL", (object)item.WebURL ?? ""),
+				new SQLiteParameter("@WebSearchTxt", (object)item.WebSearchTxt ?? ""),
+				new SQLiteParameter("@AlertLogTxt", (object)item.AlertLogTxt ?? ""),
+				new SQLiteParameter("@EmailSubject", (object)item.EmailSubject ?? ""),
+				new SQLiteParameter("@EmailBody", (object)item.EmailBody ?? ""));
 			if (added == 0)
             {
                 noti.ShowText("DB-Error", "Insert was not successful!", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -768,37 +771,6 @@ namespace Moses
             {
                 return true;
             }
-		}
-
-		private void ReplaceItemCharsForDBinsert(Item_ item)
-		{
-			if (item.ItemName != null) item.ItemName = item.ItemName.Replace("'", "''");
-			if (item.ItemDesc != null) item.ItemDesc = item.ItemDesc.Replace("'", "''");
-			if (item.ItemEmail != null) item.ItemEmail = item.ItemEmail.Replace("'", "''");
-			if (item.ItemHost != null) item.ItemHost = item.ItemHost.Replace("'", "''");
-			if (item.ItemMore != null) item.ItemMore = item.ItemMore.Replace("'", "''");
-			if (item.ItemURL != null) item.ItemURL = item.ItemURL.Replace("'", "''");
-			if (item.ItemFileURL != null) item.ItemFileURL = item.ItemFileURL.Replace("'", "''");
-			if (item.ItemSQLQuery != null) item.ItemSQLQuery = item.ItemSQLQuery.Replace("'", "''");
-			if (item.ItemSQLUser != null) item.ItemSQLUser = item.ItemSQLUser.Replace("'", "''");
-			if (item.ItemSQLPwd != null) item.ItemSQLPwd = item.ItemSQLPwd.Replace("'", "''");
-			if (item.ItemSQLDBName != null) item.ItemSQLDBName = item.ItemSQLDBName.Replace("'", "''");
-			if (item.ItemSQLServerName != null) item.ItemSQLServerName = item.ItemSQLServerName.Replace("'", "''");
-			if (item.ItemMultiSQLQuery1 != null) item.ItemMultiSQLQuery1 = item.ItemMultiSQLQuery1.Replace("'", "''");
-			if (item.ItemMultiSQLUser1 != null) item.ItemMultiSQLUser1 = item.ItemMultiSQLUser1.Replace("'", "''");
-			if (item.ItemMultiSQLPwd1 != null) item.ItemMultiSQLPwd1 = item.ItemMultiSQLPwd1.Replace("'", "''");
-			if (item.ItemMultiSQLDBName1 != null) item.ItemMultiSQLDBName1 = item.ItemMultiSQLDBName1.Replace("'", "''");
-			if (item.ItemMultiSQLServerName1 != null) item.ItemMultiSQLServerName1 = item.ItemMultiSQLServerName1.Replace("'", "''");
-			if (item.ItemMultiSQLQuery2 != null) item.ItemMultiSQLQuery2 = item.ItemMultiSQLQuery2.Replace("'", "''");
-			if (item.ItemMultiSQLUser2 != null) item.ItemMultiSQLUser2 = item.ItemMultiSQLUser2.Replace("'", "''");
-			if (item.ItemMultiSQLPwd2 != null) item.ItemMultiSQLPwd2 = item.ItemMultiSQLPwd2.Replace("'", "''");
-			if (item.ItemMultiSQLDBName2 != null) item.ItemMultiSQLDBName2 = item.ItemMultiSQLDBName2.Replace("'", "''");
-			if (item.ItemMultiSQLServerName2 != null) item.ItemMultiSQLServerName2 = item.ItemMultiSQLServerName2.Replace("'", "''");
-			if (item.EmailSubject != null) item.EmailSubject = item.EmailSubject.Replace("'", "''");
-			if (item.EmailBody != null) item.EmailBody = item.EmailBody.Replace("'", "''");
-			if (item.FTPPassword != null) item.FTPPassword = item.FTPPassword.Replace("'", "''");
-			if (item.FTPSearchStr != null) item.FTPSearchStr = item.FTPSearchStr.Replace("'", "''");
-			if (item.FTPUser != null) item.FTPUser = item.FTPUser.Replace("'", "''");
 		}
 
 		public void ItemActivateAll()
@@ -830,7 +802,7 @@ namespace Moses
 			dataAdapter.Fill(ds);
 			foreach (DataRow dr in ds.Tables[0].Rows)
 			{
-				returnStr = returnStr + dr["ItemName"].ToString() + "','";
+				returnStr = returnStr + dr["ItemName"].ToString().Replace("'", "''") + "','";
 			}
 			if (returnStr.Length > 1)
 				returnStr = returnStr.Substring(0, returnStr.Length - 2);
@@ -946,7 +918,6 @@ namespace Moses
 							sqlQuery = itm.ItemMultiSQLQuery2;
 			try
 			{
-                sqlQuery = sqlQuery.Replace("''", "'");
                 sqlQuery = sqlQuery.Replace("\r\n", " ");
                 sqlQuery = sqlQuery.Trim(new char[] { ' ' });
                 
@@ -1056,7 +1027,6 @@ namespace Moses
             {
                 Oracle.DataAccess.Client.OracleDataReader SQLReader = null;
                 Oracle.DataAccess.Client.OracleCommand oraCom = oraCon.CreateCommand();
-                sqlQuery = sqlQuery.Replace("''", "'");
                 sqlQuery = sqlQuery.Replace("\r\n", " ");
                 sqlQuery = sqlQuery.Trim(new char[] { ' ' });
                 if (sqlQuery.Substring(sqlQuery.Length - 1, 1) == ";") sqlQuery = sqlQuery.Substring(0, sqlQuery.Length - 1);
@@ -1089,7 +1059,6 @@ namespace Moses
                             sqlQuery = itm.ItemMultiSQLQuery2;
             try
             {
-                sqlQuery = sqlQuery.Replace("''", "'");
                 sqlQuery = sqlQuery.Replace("\r\n", " ");
                 sqlQuery = sqlQuery.Trim(new char[] { ' ' });
                 if (sqlQuery.Substring(sqlQuery.Length - 1, 1) == ";") sqlQuery = sqlQuery.Substring(0, sqlQuery.Length - 1);
@@ -1193,7 +1162,6 @@ namespace Moses
 							sqlQuery = itm.ItemMultiSQLQuery2;
 			try
 			{
-				sqlQuery = sqlQuery.Replace("''", "'");
 				sqlQuery = sqlQuery.Replace("\r\n", " ");
 				sqlQuery = sqlQuery.Trim(new char[] { ' ' });
 				DataSet ds = new DataSet();
@@ -1226,7 +1194,6 @@ namespace Moses
             {
 				System.Data.SQLite.SQLiteDataReader SQLReader = null;
                 System.Data.SQLite.SQLiteCommand sqlCom = sqliteCon.CreateCommand();
-                sqlQuery = sqlQuery.Replace("''", "'");
                 sqlQuery = sqlQuery.Replace("\r\n", " ");
                 sqlCom.CommandText = sqlQuery;
 
@@ -1354,7 +1321,6 @@ namespace Moses
 							sqlQuery = itm.ItemMultiSQLQuery2;
 			try
 			{
-				sqlQuery = sqlQuery.Replace("''", "'");
 				sqlQuery = sqlQuery.Replace("\r\n", " ");
 				sqlQuery = sqlQuery.Trim(new char[] { ' ' });
 				DataSet ds = new DataSet();
@@ -1394,11 +1360,12 @@ namespace Moses
 					"Host," +
 					"Desc)" +
 					"VALUES('" +
-					tim + "','" +
-					itemName + "','" +
-					itemHost + "',@Desc);";
+					tim + "',@Name,@Host,@Desc);";
 
-			int added = SendSQLStr(insertStr, new SQLiteParameter("@Desc", (object)msg ?? ""));
+			int added = SendSQLStr(insertStr,
+				new SQLiteParameter("@Name", (object)itemName ?? ""),
+				new SQLiteParameter("@Host", (object)itemHost ?? ""),
+				new SQLiteParameter("@Desc", (object)msg ?? ""));
 			if (added == 0)
 				noti.ShowText("DB-Error", "Insert into T_Log was not successful!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
@@ -1416,15 +1383,16 @@ namespace Moses
 					if ( logName == "" )
 						sdaAdapter = new SQLiteDataAdapter("SELECT DateTime,Name,Host,Desc FROM T_Log WHERE Name NOT IN (" + ownLogNames + ") ORDER BY DateTime Desc;", con);
 					else
-						sdaAdapter = new SQLiteDataAdapter("SELECT DateTime,Name,Host,Desc FROM T_Log WHERE Name IN ('" + logName + "') ORDER BY DateTime Desc;", con);
+						sdaAdapter = new SQLiteDataAdapter("SELECT DateTime,Name,Host,Desc FROM T_Log WHERE Name IN (@LogName) ORDER BY DateTime Desc;", con);
 				}
 				else
 				{
 					if ( logName == "" )
 						sdaAdapter = new SQLiteDataAdapter("SELECT DateTime,Name,Host,Desc FROM T_Log WHERE Name NOT IN (" + ownLogNames + ") ORDER BY DateTime Desc LIMIT 1000;", con);
 					else
-						sdaAdapter = new SQLiteDataAdapter("SELECT DateTime,Name,Host,Desc FROM T_Log WHERE Name IN ('" + logName + "') ORDER BY DateTime Desc LIMIT 1000;", con);
+						sdaAdapter = new SQLiteDataAdapter("SELECT DateTime,Name,Host,Desc FROM T_Log WHERE Name IN (@LogName) ORDER BY DateTime Desc LIMIT 1000;", con);
 				}
+				sdaAdapter.SelectCommand.Parameters.Add(new SQLiteParameter("@LogName", logName));
 				sdaAdapter.Fill(dtTable);
 				return dtTable;
 			}
@@ -1466,20 +1434,20 @@ namespace Moses
 					"SpaceTotalAvailable," +
 					"SpaceFreeAvailable)" +
 					"VALUES('" +
-					tim + "','" +
-					itemName + "','" +
-					itemHost + "'," +
+					tim + "',@Name,@Host," +
 					spaceCheckDiskSize + "," +
 					spaceCheckFreeSpace + ");";
 
-			int added = SendSQLStr(insertStr);
+			int added = SendSQLStr(insertStr,
+				new SQLiteParameter("@Name", (object)itemName ?? ""),
+				new SQLiteParameter("@Host", (object)itemHost ?? ""));
 			if (added == 0)
 				noti.ShowText("DB-Error", "Insert into T_LogStorage was not successful!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		public DataTable GetItemListFromLogStorage(string itemName)
 		{
-			DataTable statisticItems = GetSqlDataTable("SELECT * FROM T_LogStorage WHERE Name='" + itemName + "'");
+			DataTable statisticItems = GetSqlDataTable("SELECT * FROM T_LogStorage WHERE Name=@Name", new SQLiteParameter("@Name", itemName));
 			return statisticItems;
 		}
 		#endregion T_LogStorage

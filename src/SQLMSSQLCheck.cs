@@ -47,6 +47,7 @@ namespace Moses
                                 item.CreateMSSQLResultFile(sqlReader, fileName, attachmentFile);
 
                         }
+                        sqlReader.Close();
                     }
                     dbQ.MSSQLCloseCon();
 

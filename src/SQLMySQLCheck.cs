@@ -47,6 +47,7 @@ namespace Moses
                                 item.CreateMySQLResultFile(sqlReader, fileName, attachmentFile);
 
                         }
+                        sqlReader.Close();
                     }
                     dbQ.MySQLCloseCon();
 

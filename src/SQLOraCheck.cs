@@ -47,6 +47,7 @@ namespace Moses
                                 item.CreateOracleResultFile(sqlReader, fileName, attachmentFile);
 
                         }
+                        sqlReader.Close();
                     }
                     dbQ.OracleCloseCon();
 

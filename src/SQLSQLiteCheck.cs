@@ -47,6 +47,7 @@ namespace Moses
                                 item.CreateSQLiteResultFile(sqlReader, fileName, attachmentFile);
 
                         }
+                        sqlReader.Close();
                     }
                     dbQ.SQLiteCloseCon();
 

@@ -145,9 +145,15 @@ public class AlertTests
         log.LogMessageToDB("shared row", "shared log", "h");
         Assert.Equal(1000, dbq.LogGetDataSet("own log").Rows.Count);
         Assert.Equal(1005, dbq.LogGetDataSet("own log", true).Rows.Count);
-        DataTable shared = dbq.LogGetDataSet("", true);
+        Exec("INSERT INTO T_Item (ItemName, LogUseOwn) VALUES ('own''s log', 1);");
+        DataTable shared = null;
+        Assert.Empty(Boxes(() =>
+        {
+            log.LogMessageToDB("own row", "own's log", "h");
+            shared = dbq.LogGetDataSet("", true);
+        }));
         Assert.Contains(shared.Rows.Cast<DataRow>(), r => r["Name"].ToString() == "shared log");
-        Assert.DoesNotContain(shared.Rows.Cast<DataRow>(), r => r["Name"].ToString() == "own log");
+        Assert.DoesNotContain(shared.Rows.Cast<DataRow>(), r => r["Name"].ToString() == "own log" || r["Name"].ToString() == "own's log");
 
         int refreshed = 0;
         LogRefreshHandler handler = () => refreshed++;

@@ -67,6 +67,9 @@ public class SqlTests
     {
         AssertRowsAndNone(SqlItem("sqlite check", 2, "SELECT name, server FROM jobs WHERE server = 'alpha'"),
             new[] { "name;server;", "backup;alpha;" }, "SELECT name FROM jobs WHERE server = 'gamma'");
+        Item_ quoted = SqlItem("sqlite quotes", 2, "SELECT name FROM jobs WHERE name <> '' AND server <> 'it''s'");
+        Assert.Empty(Boxes(quoted.SQLCheck));
+        Assert.Equal(8, quoted.ItemErrCode);
     }
 
     [Fact]

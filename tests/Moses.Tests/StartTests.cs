@@ -65,4 +65,20 @@ public class StartTests
         Assert.Equal("edited", rows.Rows[0][0]);
         Assert.Equal("ftp pw", new Item_("store item").FTPPassword);
     }
+
+    [Fact]
+    public void AnItemWithQuotesIsSavedCheckedAndLogged()
+    {
+        Item_ item = new Item_ { ItemName = "bob's ping", ItemHost = "127.0.0.1", ItemDesc = "it's", ItemPingActive = 1, LogSuc = 1, FTPPassword = "pa'ss" };
+        Assert.Empty(Boxes(() =>
+        {
+            Assert.True(item.SaveObjectData(true, false));
+            item.PingCheck(false);
+        }));
+        Assert.Equal("bob's ping", item.ItemName);
+        DataTable rows = Query("SELECT ItemDesc, ItemErrCodeSaved FROM T_Item WHERE ItemName='bob''s ping'");
+        Assert.Equal(new object[] { "it's", 40L }, rows.Rows.Cast<DataRow>().Single().ItemArray);
+        Assert.Equal("pa'ss", new Item_("bob's ping").FTPPassword);
+        Assert.Equal("Ping successful", DBQuery.GetInstance().LogGetDataSet("bob's ping").Rows.Cast<DataRow>().Single()["Desc"]);
+    }
 }
