@@ -46,7 +46,7 @@ namespace Moses
                 ftpRequest.UsePassive = false;
 
             FtpWebResponse ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
-            status = ftpResponse.BannerMessage;
+            bannerMsg = ftpResponse.BannerMessage;
             StreamReader reader = new StreamReader(ftpResponse.GetResponseStream());
 
             return reader;
@@ -63,13 +63,19 @@ namespace Moses
 
             StreamReader reader = new StreamReader(response.GetResponseStream());
 
-            while (!reader.EndOfStream)
+            try
             {
-                string line = reader.ReadLine();
-                files.Add(Path.GetFileName(line));
+                while (!reader.EndOfStream)
+                {
+                    string line = reader.ReadLine();
+                    files.Add(Path.GetFileName(line));
+                }
             }
-            reader.Close();
-            response.Close();
+            finally
+            {
+                reader.Close();
+                response.Close();
+            }
 
             return files;
         }

@@ -93,6 +93,7 @@ namespace Moses
         private string emailBody = "";
         private string emailSubject = "";
         private string alertLogTxt = "";
+        private string[] patternTxt = null; //--emailSubject, emailBody, alertLogTxt, itemURL vor ReplacePattern
         private int itemActive = 1;
       
         private string itemURL = "";
@@ -518,6 +519,7 @@ namespace Moses
         {
 
             bool isOk = false;
+            string[] pwd = { spaceCheckPWD, fTPPassword, itemSQLPwd, itemMultiSQLPwd1, itemMultiSQLPwd2, vMWarePWD, servicePWD, processPWD, eventPWD };
             
             if (spaceCheckPWD.Length > 0) { this.SpaceCheckPWD = this.SaltPWDDo(spaceCheckPWD); }
             if (fTPPassword.Length > 0) { this.FTPPassword = this.SaltPWDDo(fTPPassword); }
@@ -541,6 +543,7 @@ namespace Moses
                     dbq.InsertItem(this);
                     isOk = true;
                 }
+                if (sdr != null) { sdr.Close(); }
             }
             else
             {
@@ -568,7 +571,12 @@ namespace Moses
                         dbq.RollbackTransaction("itemsave");
                     }
                 }
+                if (sdr != null) { sdr.Close(); }
             }
+
+            //--Passwörter im Objekt wieder unverschlüsselt
+            spaceCheckPWD = pwd[0]; fTPPassword = pwd[1]; itemSQLPwd = pwd[2]; itemMultiSQLPwd1 = pwd[3]; itemMultiSQLPwd2 = pwd[4];
+            vMWarePWD = pwd[5]; servicePWD = pwd[6]; processPWD = pwd[7]; eventPWD = pwd[8];
             return isOk;
         }
 
@@ -594,6 +602,7 @@ namespace Moses
         //----
         private void ReplacePattern()
         {
+            if (patternTxt == null) { patternTxt = new string[] { emailSubject, emailBody, alertLogTxt, itemURL }; }
             this.emailSubject = this.emailSubject.Replace("$Name", this.itemName);
             this.emailSubject = this.emailSubject.Replace("$Host", this.itemHost);
             this.emailSubject = this.emailSubject.Replace("$Desc", this.itemDesc);
@@ -613,6 +622,22 @@ namespace Moses
             this.itemURL = this.itemURL.Replace("$Host", this.itemHost);
             this.itemURL = this.itemURL.Replace("$Desc", this.itemDesc);
             this.itemURL = this.itemURL.Replace("$Error", this.itemErrMsg);
+        }
+
+        //
+        //----
+        //.....** RestorePattern **
+        //----
+        private void RestorePattern()
+        {
+            if (patternTxt != null)
+            {
+                emailSubject = patternTxt[0];
+                emailBody = patternTxt[1];
+                alertLogTxt = patternTxt[2];
+                itemURL = patternTxt[3];
+                patternTxt = null;
+            }
         }
 
         //
@@ -669,6 +694,7 @@ namespace Moses
                 SystemLog_ sysLog = SystemLog_.GetInstance();
                 sysLog.WriteSysLog("Error in CallURL-Method: " + err.Message, this, MethodBase.GetCurrentMethod().Name.ToString());
             }
+            this.RestorePattern();
 
         }
 
@@ -842,28 +868,38 @@ namespace Moses
                 string[] services = this.ServicesSelected.Split(";".ToCharArray());
                 string status = "";
                 this.serviceName = "";
-                impersonate.Impersonate(this.serviceUser, this.servicePWD, this.serviceDomain);
-                foreach (string service in services)
+                bool impersonated = false;
+                try
                 {
-                    ServiceController[] m_scServices = ServiceController.GetServices(this.itemHost);//--übergebener Host
-                    string sName = "";
-                    foreach (ServiceController m_scService in m_scServices)
+                    impersonated = impersonate.Impersonate(this.serviceUser, this.servicePWD, this.serviceDomain);
+                    foreach (string service in services)
                     {
-                        if (service == m_scService.DisplayName.ToString())
+                        ServiceController[] m_scServices = ServiceController.GetServices(this.itemHost);//--übergebener Host
+                        string sName = "";
+                        foreach (ServiceController m_scService in m_scServices)
                         {
-                            sName = m_scService.ServiceName.ToString();
-                            break;
+                            if (service == m_scService.DisplayName.ToString())
+                            {
+                                sName = m_scService.ServiceName.ToString();
+                                break;
+                            }
                         }
+
+                        sc.ServiceName = sName; //--z. Bsp. Display-Name: Nachrichtendienst, Service-Name: Messenger
+                        sc.MachineName = itemHost;
+
+                        status = sc.Status.ToString();
+                        this.serviceName = service;
+                        if (status != "Running") { this.ItemErrCode = 15; } else { this.ItemErrCode = 19; }
                     }
-
-                    sc.ServiceName = sName; //--z. Bsp. Display-Name: Nachrichtendienst, Service-Name: Messenger
-                    sc.MachineName = itemHost;
-
-                    status = sc.Status.ToString();
-                    this.serviceName = service;
-                    if (status != "Running") { this.ItemErrCode = 15; } else { this.ItemErrCode = 19; }
                 }
-                impersonate.UnImpersonate();
+                catch (Exception err)
+                {
+                    noti.ShowText("Error", "Error in ServiceCheck-Method\n\n\n" + err.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    SystemLog_ sysLog = SystemLog_.GetInstance();
+                    sysLog.WriteSysLog("Error in ServiceCheck-Method: " + err.Message, this, MethodBase.GetCurrentMethod().Name.ToString() + ", Host=" + itemHost);
+                }
+                if (impersonated) { impersonate.UnImpersonate(); }
                 this.serviceName = "";
             }
         }
@@ -988,10 +1024,10 @@ namespace Moses
         public void CreateMSSQLResultFile(SqlDataReader sdr, string filePath, string filePathAttachment)
         {
             string str = "";
+            StreamWriter sw = null;
             try
             {
                 //--Create StreamWriter
-                StreamWriter sw;
                 if (File.Exists(filePath))
                 {
                     sw = File.AppendText(filePath);
@@ -1026,6 +1062,7 @@ namespace Moses
             }
             catch (Exception err)
             {
+                if (sw != null) { sw.Close(); }
                 noti.ShowText("StreamWriter Error MSSQL", err.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 SystemLog_ sysLog = SystemLog_.GetInstance();
@@ -1041,10 +1078,10 @@ namespace Moses
         public void CreateOracleResultFile(OracleDataReader sdr, string filePath, string filePathAttachment)
         {
             string str = "";
+            StreamWriter sw = null;
             try
             {
                 //--Create StreamWriter
-                StreamWriter sw;
                 if (File.Exists(filePath))
                 {
                     sw = File.AppendText(filePath);
@@ -1079,6 +1116,7 @@ namespace Moses
             }
             catch (Exception err)
             {
+                if (sw != null) { sw.Close(); }
                 noti.ShowText("StreamWriter Error Oracle", err.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 SystemLog_ sysLog = SystemLog_.GetInstance();
@@ -1094,10 +1132,10 @@ namespace Moses
         public void CreateSQLiteResultFile(SQLiteDataReader sdr, string filePath, string filePathAttachment)
         {
             string str = "";
+            StreamWriter sw = null;
             try
             {
                 //--Create StreamWriter
-                StreamWriter sw;
                 if (File.Exists(filePath))
                 {
                     sw = File.AppendText(filePath);
@@ -1133,6 +1171,7 @@ namespace Moses
             }
             catch (Exception err)
             {
+                if (sw != null) { sw.Close(); }
                 noti.ShowText("StreamWriter Error SQLite", err.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 SystemLog_ sysLog = SystemLog_.GetInstance();
@@ -1148,10 +1187,10 @@ namespace Moses
         public void CreateMySQLResultFile(MySqlDataReader sdr, string filePath, string filePathAttachment)
         {
             string str = "";
+            StreamWriter sw = null;
             try
             {
                 //--Create StreamWriter
-                StreamWriter sw;
                 if (File.Exists(filePath))
                 {
                     sw = File.AppendText(filePath);
@@ -1187,6 +1226,7 @@ namespace Moses
             }
             catch (Exception err)
             {
+                if (sw != null) { sw.Close(); }
                 noti.ShowText("StreamWriter Error MySQL", err.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 SystemLog_ sysLog = SystemLog_.GetInstance();
@@ -1305,6 +1345,7 @@ namespace Moses
                     {
                         noti.ShowText("Check Text", "File does not exists or your do not have read permissions", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
+                    return;
                 }
 
 
@@ -1368,12 +1409,13 @@ namespace Moses
             string fileOrFolder = "";
 
             StringBuilder ftpResults = new StringBuilder();
+            StreamReader ftpReader = null;
             
             try
             {
                 FTPProvider_ ftp = FTPProvider_.GetInstance();
                 
-                StreamReader ftpReader = ftp.GetFtpRequest(fTPUri, this.fTPPassiveMode, ref sResult, "LIST", this);
+                ftpReader = ftp.GetFtpRequest(fTPUri, this.fTPPassiveMode, ref sResult, "LIST", this);
                 List<string> dirList = ftp.GetDirectoryList(fTPUri, this);
                 //--create DataTable and -Columns
                 fTPdt = new DataTable();
@@ -1475,6 +1517,7 @@ namespace Moses
             }
             catch (Exception err)
             {
+                if (ftpReader != null) { ftpReader.Close(); }
                 if (isTest == true) { noti.ShowText("FTP Error", "Following Error raised during FTPCheck():\n\n" + err.Message, MessageBoxButtons.OK, MessageBoxIcon.Error); } else { ItemErrCode = 16; }
                 SystemLog_ sysLog = SystemLog_.GetInstance();
                 sysLog.WriteSysLog("FTP Error: " + err.Message, this, MethodBase.GetCurrentMethod().Name.ToString());
@@ -1797,41 +1840,50 @@ namespace Moses
         //----
         public void ProcessCheck()
         {
-            ManagementScope scope = new ManagementScope();
-
-            if (this.processUser.Length > 0 && this.processPWD.Length > 0 && this.processDomain.Length > 0)
+            try
             {
-                SecureString securePassword = new SecureString();
-                foreach (char c in processPWD)
+                ManagementScope scope = new ManagementScope();
+
+                if (this.processUser.Length > 0 && this.processPWD.Length > 0 && this.processDomain.Length > 0)
                 {
-                    securePassword.AppendChar(c);
-                }
-
-                ConnectionOptions options = new ConnectionOptions();
-                options.Username = processDomain + @"\" + processUser;
-                options.SecurePassword = securePassword;
-                scope = new ManagementScope(
-                String.Format(@"\\{0}\root\cimv2", this.itemHost), options);
-            }
-            else
-            {
-                scope = new ManagementScope(string.Format(@"\\{0}\root\cimv2", this.itemHost));
-            }
-            SelectQuery query = new SelectQuery("SELECT Name,Caption,ProcessId,ExecutablePath FROM Win32_Process");
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query);
-            ManagementObjectCollection queryCollection = searcher.Get();
-
-            if (this.ProcessSelected != "")
-            {
-                this.itemErrCode = 0;
-                foreach (ManagementObject mo in queryCollection)
-                {
-                    if (mo["ExecutablePath"] != null)
+                    SecureString securePassword = new SecureString();
+                    foreach (char c in processPWD)
                     {
-                        if (this.ProcessSelected.ToLower() == mo["ExecutablePath"].ToString().ToLower()) { ItemErrCode = 60; }
+                        securePassword.AppendChar(c);
                     }
+
+                    ConnectionOptions options = new ConnectionOptions();
+                    options.Username = processDomain + @"\" + processUser;
+                    options.SecurePassword = securePassword;
+                    scope = new ManagementScope(
+                    String.Format(@"\\{0}\root\cimv2", this.itemHost), options);
                 }
-                if (itemErrCode == 0) { ItemErrCode = 61; }
+                else
+                {
+                    scope = new ManagementScope(string.Format(@"\\{0}\root\cimv2", this.itemHost));
+                }
+                SelectQuery query = new SelectQuery("SELECT Name,Caption,ProcessId,ExecutablePath FROM Win32_Process");
+                ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query);
+                ManagementObjectCollection queryCollection = searcher.Get();
+
+                if (this.ProcessSelected != "")
+                {
+                    this.itemErrCode = 0;
+                    foreach (ManagementObject mo in queryCollection)
+                    {
+                        if (mo["ExecutablePath"] != null)
+                        {
+                            if (this.ProcessSelected.ToLower() == mo["ExecutablePath"].ToString().ToLower()) { ItemErrCode = 60; }
+                        }
+                    }
+                    if (itemErrCode == 0) { ItemErrCode = 61; }
+                }
+            }
+            catch (Exception err)
+            {
+                noti.ShowText("Error", "Error in ProcessCheck-Method\n\n\n" + err.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                SystemLog_ sysLog = SystemLog_.GetInstance();
+                sysLog.WriteSysLog("Error in ProcessCheck-Method: " + err.Message, this, MethodBase.GetCurrentMethod().Name.ToString() + ", Host=" + itemHost);
             }
         }
 
@@ -2428,7 +2480,7 @@ namespace Moses
                     {
                         if (this.logErr == 1)
                         {
-                            if (strLog == "") { strLog = "NOT RUNNING Service: " + serviceName.Substring(0, serviceName.Length - 13); }
+                            if (strLog == "") { strLog = "NOT RUNNING Service: " + serviceName; }
                             log.LogMessageToDB(strLog, this.ItemName, this.itemHost);
                         }
                         break;
@@ -2460,7 +2512,7 @@ namespace Moses
                     {
                         if (this.logSuc == 1)
                         {
-                            if (strLog == "") { strLog = "RUNNING Service: " + serviceName.Substring(0, serviceName.Length - 14); }
+                            if (strLog == "") { strLog = "RUNNING Service: " + serviceName; }
                             log.LogMessageToDB(strLog, this.ItemName, this.itemHost);
                         }
                         break;
@@ -2628,6 +2680,7 @@ namespace Moses
                         break;
                     }
             } //--End of Switch
+            this.RestorePattern();
         }
 
         //
@@ -2867,6 +2920,7 @@ namespace Moses
                         break;
                     }
             }
+            this.RestorePattern();
         }
 
         //

@@ -33,13 +33,14 @@ namespace Moses
             return m_Instance;
         }
 
-        private void InitXMLReader(string xmlFile)
+        private bool InitXMLReader(string xmlFile)
         {
             try
             {
                 XmlReaderSettings xReaderSettings = new XmlReaderSettings();
                 xReaderSettings.IgnoreWhitespace = true;
                 xReader = XmlReader.Create(xmlFile, xReaderSettings);
+                return true;
             }
             catch (Exception e)
             {
@@ -50,6 +51,7 @@ namespace Moses
                 SystemLog_ sysLog = SystemLog_.GetInstance();
                 sysLog.WriteSysLog("ERROR initializing XmlHandler: Exception Text: " + e.ToString(),
                     this, MethodBase.GetCurrentMethod().Name.ToString());
+                return false;
             }
         }
 
@@ -73,24 +75,39 @@ namespace Moses
 
         public void SetDBUpdateFlagFromXML()
         {
-            InitXMLReader("Settings.xml");
-            while (xReader.Read())
+            if (!InitXMLReader("Settings.xml")) { return; }
+            try
             {
-                if (xReader.NodeType == XmlNodeType.Element)
+                while (xReader.Read())
                 {
-                    if (xReader.Name == "DoDBUpdate")
-                        gs.DoDBUpdate = xReader.ReadElementContentAsInt();
+                    if (xReader.NodeType == XmlNodeType.Element)
+                    {
+                        if (xReader.Name == "DoDBUpdate")
+                            gs.DoDBUpdate = xReader.ReadElementContentAsInt();
+                    }
                 }
             }
-            xReader.Close();
+            catch (Exception e)
+            {
+                noti.ShowText("Error", "XML file Error\n\n" + e.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                // Write event in logfile (SysLog.txt)
+                SystemLog_ sysLog = SystemLog_.GetInstance();
+                sysLog.WriteSysLog("XML update flag file Error " + e.Message,
+                    this, MethodBase.GetCurrentMethod().Name.ToString());
+            }
+            finally
+            {
+                xReader.Close();
+            }
         }
 
         public String GetCurrentVersionNbrFromXML()
         {
             String currVersionNbr = "";
+            if (!InitXMLReader("Settings.xml")) { return currVersionNbr; }
             try
             {
-                InitXMLReader("Settings.xml");
                 while (xReader.Read())
                 {
                     if (xReader.NodeType == XmlNodeType.Element)
@@ -99,7 +116,6 @@ namespace Moses
                             currVersionNbr = xReader.ReadElementContentAsString();
                     }
                 }
-                xReader.Close();
             }
             catch (Exception e)
             {
@@ -110,6 +126,10 @@ namespace Moses
                 sysLog.WriteSysLog("XML old version file Error " + e.Message,
                     this, MethodBase.GetCurrentMethod().Name.ToString());
             }
+            finally
+            {
+                xReader.Close();
+            }
 
             return currVersionNbr;
         }
@@ -117,9 +137,9 @@ namespace Moses
         public String GetNewVersionNbrFromXML()
         {
             String currVersionNbr = "";
+            if (!InitXMLReader("Settings.xml")) { return currVersionNbr; }
             try
             {
-                InitXMLReader("Settings.xml");
                 while (xReader.Read())
                 {
                     if (xReader.NodeType == XmlNodeType.Element)
@@ -128,7 +148,6 @@ namespace Moses
                             currVersionNbr = xReader.ReadElementContentAsString();
                     }
                 }
-                xReader.Close();
             }
             catch (Exception e)
             {
@@ -138,6 +157,10 @@ namespace Moses
                 SystemLog_ sysLog = SystemLog_.GetInstance();
                 sysLog.WriteSysLog("XML new version file Error " + e.Message,
                     this, MethodBase.GetCurrentMethod().Name.ToString());
+            }
+            finally
+            {
+                xReader.Close();
             }
 
             return currVersionNbr;

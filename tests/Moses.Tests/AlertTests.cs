@@ -38,6 +38,9 @@ public class AlertTests
         string mail = Mails("Alert mail txt on host7").Single();
         Assert.Contains("To: ops@localhost", mail);
         Assert.Contains("Job: nightly job", mail);
+        item.ItemHost = "host8";
+        item.TxtCheck(false);
+        Assert.Single(Mails("Alert mail txt on host8"));
     }
 
 

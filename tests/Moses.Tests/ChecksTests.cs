@@ -171,6 +171,18 @@ public class ChecksTests
         Assert.Equal(70, item.ItemErrCode);
     }
 
+    [Fact]
+    public void AServiceCheckThatCannotReachTheHostAnswersABoxAndWritesSysLog()
+    {
+        Item_ item = Save(new Item_ { ItemName = "service", ItemHost = "127.0.0.1", ServiceCheckActive = 1, ServicesSelected = "cron", LogErr = 1 });
+        // the timer runs ServiceCheck on a thread of its own
+        Action serviceCheck = () => typeof(Item_).GetMethod("ServiceCheck", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(item, null);
+        Assert.StartsWith("Error: Error in ServiceCheck-Method", Boxes(serviceCheck).Single());
+        Assert.Contains("Error in ServiceCheck-Method", SysLog());
+        item.ItemErrCode = 15;
+        Assert.Equal("NOT RUNNING Service: ", Log("service").Single());
+    }
+
     private static string Schedule(DateTime time)
     {
         string[] flags = Enumerable.Repeat("0", 168).ToArray();

@@ -60,6 +60,7 @@ public class StartTests
 
         item.ItemDesc = "edited";
         Assert.True(item.SaveObjectData(false, false));
+        Assert.Equal("ftp pw", item.FTPPassword);
         DataTable rows = Query("SELECT ItemDesc, FTPPassword FROM T_Item WHERE ItemName='store item'");
         Assert.Equal(1, rows.Rows.Count);
         Assert.Equal("edited", rows.Rows[0][0]);
@@ -80,5 +81,27 @@ public class StartTests
         Assert.Equal(new object[] { "it's", 40L }, rows.Rows.Cast<DataRow>().Single().ItemArray);
         Assert.Equal("pa'ss", new Item_("bob's ping").FTPPassword);
         Assert.Equal("Ping successful", DBQuery.GetInstance().LogGetDataSet("bob's ping").Rows.Cast<DataRow>().Single()["Desc"]);
+    }
+
+    [Fact]
+    public void ABadOrMissingSettingsFileAnswersOneBoxAndTheStartGoesOn()
+    {
+        XmlHandler_ xmlH = XmlHandler_.GetInstance();
+        string settings = Path.Combine(Dir, "Settings.xml"), kept = File.ReadAllText(settings);
+        try
+        {
+            File.WriteAllText(settings, "<Settings><DoDBUpdate>yes</DoDBUpdate></Settings>");
+            Assert.StartsWith("Error: XML file Error", Boxes(xmlH.SetDBUpdateFlagFromXML).Single());
+            File.Delete(settings);
+            Assert.StartsWith("XML-Error: ERROR initializing InitXMLReader", Boxes(xmlH.SetDBUpdateFlagFromXML).Single());
+            string version = null;
+            Assert.Single(Boxes(() => version = xmlH.GetCurrentVersionNbrFromXML()));
+            Assert.Equal("", version);
+        }
+        finally
+        {
+            File.WriteAllText(settings, kept);
+        }
+        Assert.Equal(0, GlobalSettings_.GetInstance().DoDBUpdate);
     }
 }
