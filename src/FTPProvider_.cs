@@ -31,7 +31,6 @@ namespace Moses
          * http://msdn.microsoft.com/en-us/library/system.net.ftpwebrequest(VS.80).aspx */
         public StreamReader GetFtpRequest(String uri, int passiveMode, ref String bannerMsg, String ftpMethod, Item_ item)
         {
-            String status = "";
             // DIESE Zeile! war nach jahrelanger Forschung der Grund, warum ab VS 2003 OK aber nicht VS 2005 (usw.) !!!!!
             WebRequest.DefaultWebProxy = null; // Setzt sowohl für FTP- als auch HTTP-Requests den Proxy auf null
 
