@@ -145,11 +145,9 @@ namespace Moses
 					success = true;
 				}
 
-				XmlHandler_ xmlH_ = XmlHandler_.GetInstance();
-
 				string updateStr = "UPDATE T_General SET " +
 					"VersionNbr='" + gs.MosesVersionNbr + "';";
-				int added = SendSQLStr(updateStr);
+				SendSQLStr(updateStr);
 
 				return success;
 			}
@@ -292,10 +290,10 @@ namespace Moses
 				general.ActiveOnlyFilter + ",@FilterPattern," +
 				general.DoDBUpdate + ",@VersionNbr);";
 			int insert = SendSQLStr(insertStr,
-				new SQLiteParameter("@Name", (object)wName ?? ""),
-				new SQLiteParameter("@BackupPath", (object)general.BackupPath ?? ""),
-				new SQLiteParameter("@FilterPattern", (object)general.FilterPattern ?? ""),
-				new SQLiteParameter("@VersionNbr", (object)general.VersionNbr ?? ""));
+				new SQLiteParameter("@Name", wName ?? ""),
+				new SQLiteParameter("@BackupPath", general.BackupPath ?? ""),
+				new SQLiteParameter("@FilterPattern", general.FilterPattern ?? ""),
+				new SQLiteParameter("@VersionNbr", general.VersionNbr ?? ""));
 			if (insert == 0)
 				noti.ShowText("DB-Error", "Insert into T_General was not successful!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
@@ -359,14 +357,14 @@ namespace Moses
 		{
 			if (con.State == System.Data.ConnectionState.Open)
 			{//security check
-				int qryagain;
-				if (activeChecked) qryagain = 1;
-				else qryagain = 0;
+				int activeOnlyFilter;
+				if (activeChecked) activeOnlyFilter = 1;
+				else activeOnlyFilter = 0;
 
 				string updateStr = "UPDATE T_General SET " +
-				   "ActiveOnlyFilter=" + qryagain + ", " +
+				   "ActiveOnlyFilter=" + activeOnlyFilter + ", " +
 				   "FilterPattern=@FilterPattern;";
-				int added = SendSQLStr(updateStr, new SQLiteParameter("@FilterPattern", (object)filterPattern ?? ""));
+				int added = SendSQLStr(updateStr, new SQLiteParameter("@FilterPattern", filterPattern ?? ""));
 				if (added == 0)
 					noti.ShowText("DB-Error", "Update into T_General was not successful!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
@@ -404,8 +402,8 @@ namespace Moses
 				"Password)" +
 				"VALUES(@User,@Password);";
 			int insert = SendSQLStr(insertStr,
-				new SQLiteParameter("@User", (object)network.User ?? ""),
-				new SQLiteParameter("@Password", (object)network.Password ?? ""));
+				new SQLiteParameter("@User", network.User ?? ""),
+				new SQLiteParameter("@Password", network.Password ?? ""));
 			if (insert == 0)
 				noti.ShowText("DB-Error", "Insert into T_Network was not successful!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
@@ -440,14 +438,14 @@ namespace Moses
 				"VALUES(@SMTPServer,@SFrom,@STo,@Subject,@Message," +
 				smtp.Port + ",@SUser,@Password,@SDomain);";
 			int insert = SendSQLStr(insertStr,
-				new SQLiteParameter("@SMTPServer", (object)smtp.SMTPServer ?? ""),
-				new SQLiteParameter("@SFrom", (object)smtp.From ?? ""),
-				new SQLiteParameter("@STo", (object)smtp.To ?? ""),
-				new SQLiteParameter("@Subject", (object)smtp.Subject ?? ""),
-				new SQLiteParameter("@Message", (object)smtp.Message ?? ""),
-				new SQLiteParameter("@SUser", (object)smtp.User ?? ""),
-				new SQLiteParameter("@Password", (object)smtp.Password ?? ""),
-				new SQLiteParameter("@SDomain", (object)smtp.Domain ?? ""));
+				new SQLiteParameter("@SMTPServer", smtp.SMTPServer ?? ""),
+				new SQLiteParameter("@SFrom", smtp.From ?? ""),
+				new SQLiteParameter("@STo", smtp.To ?? ""),
+				new SQLiteParameter("@Subject", smtp.Subject ?? ""),
+				new SQLiteParameter("@Message", smtp.Message ?? ""),
+				new SQLiteParameter("@SUser", smtp.User ?? ""),
+				new SQLiteParameter("@Password", smtp.Password ?? ""),
+				new SQLiteParameter("@SDomain", smtp.Domain ?? ""));
 			if (insert == 0)
 				noti.ShowText("DB-Error", "Insert was not successful!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
@@ -703,65 +701,65 @@ namespace Moses
 				item.WebActive + ",@WebURL,@WebSearchTxt,@AlertLogTxt,@EmailSubject,@EmailBody);";
 
 			int added = SendSQLStr(cmdStr,
-				new SQLiteParameter("@ItemName", (object)item.ItemName ?? ""),
-				new SQLiteParameter("@ItemDesc", (object)item.ItemDesc ?? ""),
-				new SQLiteParameter("@ItemEmail", (object)item.ItemEmail ?? ""),
-				new SQLiteParameter("@ItemHost", (object)item.ItemHost ?? ""),
-				new SQLiteParameter("@ItemLastCheck", (object)item.ItemLastCheck ?? ""),
-				new SQLiteParameter("@ItemMore", (object)item.ItemMore ?? ""),
-				new SQLiteParameter("@ServicesSelected", (object)item.ServicesSelected ?? ""),
-				new SQLiteParameter("@ServiceUser", (object)item.ServiceUser ?? ""),
-				new SQLiteParameter("@ServicePWD", (object)item.ServicePWD ?? ""),
-				new SQLiteParameter("@ServiceDomain", (object)item.ServiceDomain ?? ""),
-				new SQLiteParameter("@SchedulerSettings", (object)item.SchedulerSettings ?? ""),
-				new SQLiteParameter("@ItemURL", (object)item.ItemURL ?? ""),
-				new SQLiteParameter("@ItemFileURL", (object)item.ItemFileURL ?? ""),
-				new SQLiteParameter("@TxtFileSearch", (object)item.TxtFileSearch ?? ""),
-				new SQLiteParameter("@TxtTextSearch", (object)item.TxtTextSearch ?? ""),
-				new SQLiteParameter("@FTPServer", (object)item.FTPServer ?? ""),
-				new SQLiteParameter("@FTPUser", (object)item.FTPUser ?? ""),
-				new SQLiteParameter("@FTPPassword", (object)item.FTPPassword ?? ""),
-				new SQLiteParameter("@FTPSearchStr", (object)item.FTPSearchStr ?? ""),
-				new SQLiteParameter("@ItemSQLiteFile", (object)item.ItemSQLiteFile ?? ""),
-				new SQLiteParameter("@ItemSQLQuery", (object)item.ItemSQLQuery ?? ""),
-				new SQLiteParameter("@ItemSQLUser", (object)item.ItemSQLUser ?? ""),
-				new SQLiteParameter("@ItemSQLPwd", (object)item.ItemSQLPwd ?? ""),
-				new SQLiteParameter("@ItemSQLDBName", (object)item.ItemSQLDBName ?? ""),
-				new SQLiteParameter("@ItemSQLServerName", (object)item.ItemSQLServerName ?? ""),
-				new SQLiteParameter("@SearchFileDir", (object)item.SearchFileDir ?? ""),
-				new SQLiteParameter("@SearchFileString", (object)item.SearchFileString ?? ""),
-				new SQLiteParameter("@SearchFileSizeKB", (object)item.SearchFileSizeKB ?? ""),
-				new SQLiteParameter("@SpaceCheckURL", (object)item.SpaceCheckURL ?? ""),
-				new SQLiteParameter("@SpaceCheckUser", (object)item.SpaceCheckUser ?? ""),
-				new SQLiteParameter("@SpaceCheckPWD", (object)item.SpaceCheckPWD ?? ""),
-				new SQLiteParameter("@ProcessSelected", (object)item.ProcessSelected ?? ""),
-				new SQLiteParameter("@ProcessUser", (object)item.ProcessUser ?? ""),
-				new SQLiteParameter("@ProcessPWD", (object)item.ProcessPWD ?? ""),
-				new SQLiteParameter("@ProcessDomain", (object)item.ProcessDomain ?? ""),
-				new SQLiteParameter("@EventSearchText", (object)item.EventSearchText ?? ""),
-				new SQLiteParameter("@EventUser", (object)item.EventUser ?? ""),
-				new SQLiteParameter("@EventPWD", (object)item.EventPWD ?? ""),
-				new SQLiteParameter("@EventDomain", (object)item.EventDomain ?? ""),
-				new SQLiteParameter("@ItemMultiSQLiteFile1", (object)item.ItemMultiSQLiteFile1 ?? ""),
-				new SQLiteParameter("@ItemMultiSQLQuery1", (object)item.ItemMultiSQLQuery1 ?? ""),
-				new SQLiteParameter("@ItemMultiSQLUser1", (object)item.ItemMultiSQLUser1 ?? ""),
-				new SQLiteParameter("@ItemMultiSQLPwd1", (object)item.ItemMultiSQLPwd1 ?? ""),
-				new SQLiteParameter("@ItemMultiSQLDBName1", (object)item.ItemMultiSQLDBName1 ?? ""),
-				new SQLiteParameter("@ItemMultiSQLServerName1", (object)item.ItemMultiSQLServerName1 ?? ""),
-				new SQLiteParameter("@ItemMultiSQLiteFile2", (object)item.ItemMultiSQLiteFile2 ?? ""),
-				new SQLiteParameter("@ItemMultiSQLQuery2", (object)item.ItemMultiSQLQuery2 ?? ""),
-				new SQLiteParameter("@ItemMultiSQLUser2", (object)item.ItemMultiSQLUser2 ?? ""),
-				new SQLiteParameter("@ItemMultiSQLPwd2", (object)item.ItemMultiSQLPwd2 ?? ""),
-				new SQLiteParameter("@ItemMultiSQLDBName2", (object)item.ItemMultiSQLDBName2 ?? ""),
-				new SQLiteParameter("@ItemMultiSQLServerName2", (object)item.ItemMultiSQLServerName2 ?? ""),
-				new SQLiteParameter("@VMWareUser", (object)item.VMWareUser ?? ""),
-				new SQLiteParameter("@VMWarePWD", (object)item.VMWarePWD ?? ""),
-				new SQLiteParameter("@VMWareSelectedDS", (object)item.VMWareSelectedDS ?? ""),
-				new SQLiteParameter("@WebURL", (object)item.WebURL ?? ""),
-				new SQLiteParameter("@WebSearchTxt", (object)item.WebSearchTxt ?? ""),
-				new SQLiteParameter("@AlertLogTxt", (object)item.AlertLogTxt ?? ""),
-				new SQLiteParameter("@EmailSubject", (object)item.EmailSubject ?? ""),
-				new SQLiteParameter("@EmailBody", (object)item.EmailBody ?? ""));
+				new SQLiteParameter("@ItemName", item.ItemName ?? ""),
+				new SQLiteParameter("@ItemDesc", item.ItemDesc ?? ""),
+				new SQLiteParameter("@ItemEmail", item.ItemEmail ?? ""),
+				new SQLiteParameter("@ItemHost", item.ItemHost ?? ""),
+				new SQLiteParameter("@ItemLastCheck", item.ItemLastCheck ?? ""),
+				new SQLiteParameter("@ItemMore", item.ItemMore ?? ""),
+				new SQLiteParameter("@ServicesSelected", item.ServicesSelected ?? ""),
+				new SQLiteParameter("@ServiceUser", item.ServiceUser ?? ""),
+				new SQLiteParameter("@ServicePWD", item.ServicePWD ?? ""),
+				new SQLiteParameter("@ServiceDomain", item.ServiceDomain ?? ""),
+				new SQLiteParameter("@SchedulerSettings", item.SchedulerSettings ?? ""),
+				new SQLiteParameter("@ItemURL", item.ItemURL ?? ""),
+				new SQLiteParameter("@ItemFileURL", item.ItemFileURL ?? ""),
+				new SQLiteParameter("@TxtFileSearch", item.TxtFileSearch ?? ""),
+				new SQLiteParameter("@TxtTextSearch", item.TxtTextSearch ?? ""),
+				new SQLiteParameter("@FTPServer", item.FTPServer ?? ""),
+				new SQLiteParameter("@FTPUser", item.FTPUser ?? ""),
+				new SQLiteParameter("@FTPPassword", item.FTPPassword ?? ""),
+				new SQLiteParameter("@FTPSearchStr", item.FTPSearchStr ?? ""),
+				new SQLiteParameter("@ItemSQLiteFile", item.ItemSQLiteFile ?? ""),
+				new SQLiteParameter("@ItemSQLQuery", item.ItemSQLQuery ?? ""),
+				new SQLiteParameter("@ItemSQLUser", item.ItemSQLUser ?? ""),
+				new SQLiteParameter("@ItemSQLPwd", item.ItemSQLPwd ?? ""),
+				new SQLiteParameter("@ItemSQLDBName", item.ItemSQLDBName ?? ""),
+				new SQLiteParameter("@ItemSQLServerName", item.ItemSQLServerName ?? ""),
+				new SQLiteParameter("@SearchFileDir", item.SearchFileDir ?? ""),
+				new SQLiteParameter("@SearchFileString", item.SearchFileString ?? ""),
+				new SQLiteParameter("@SearchFileSizeKB", item.SearchFileSizeKB ?? ""),
+				new SQLiteParameter("@SpaceCheckURL", item.SpaceCheckURL ?? ""),
+				new SQLiteParameter("@SpaceCheckUser", item.SpaceCheckUser ?? ""),
+				new SQLiteParameter("@SpaceCheckPWD", item.SpaceCheckPWD ?? ""),
+				new SQLiteParameter("@ProcessSelected", item.ProcessSelected ?? ""),
+				new SQLiteParameter("@ProcessUser", item.ProcessUser ?? ""),
+				new SQLiteParameter("@ProcessPWD", item.ProcessPWD ?? ""),
+				new SQLiteParameter("@ProcessDomain", item.ProcessDomain ?? ""),
+				new SQLiteParameter("@EventSearchText", item.EventSearchText ?? ""),
+				new SQLiteParameter("@EventUser", item.EventUser ?? ""),
+				new SQLiteParameter("@EventPWD", item.EventPWD ?? ""),
+				new SQLiteParameter("@EventDomain", item.EventDomain ?? ""),
+				new SQLiteParameter("@ItemMultiSQLiteFile1", item.ItemMultiSQLiteFile1 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLQuery1", item.ItemMultiSQLQuery1 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLUser1", item.ItemMultiSQLUser1 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLPwd1", item.ItemMultiSQLPwd1 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLDBName1", item.ItemMultiSQLDBName1 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLServerName1", item.ItemMultiSQLServerName1 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLiteFile2", item.ItemMultiSQLiteFile2 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLQuery2", item.ItemMultiSQLQuery2 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLUser2", item.ItemMultiSQLUser2 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLPwd2", item.ItemMultiSQLPwd2 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLDBName2", item.ItemMultiSQLDBName2 ?? ""),
+				new SQLiteParameter("@ItemMultiSQLServerName2", item.ItemMultiSQLServerName2 ?? ""),
+				new SQLiteParameter("@VMWareUser", item.VMWareUser ?? ""),
+				new SQLiteParameter("@VMWarePWD", item.VMWarePWD ?? ""),
+				new SQLiteParameter("@VMWareSelectedDS", item.VMWareSelectedDS ?? ""),
+				new SQLiteParameter("@WebURL", item.WebURL ?? ""),
+				new SQLiteParameter("@WebSearchTxt", item.WebSearchTxt ?? ""),
+				new SQLiteParameter("@AlertLogTxt", item.AlertLogTxt ?? ""),
+				new SQLiteParameter("@EmailSubject", item.EmailSubject ?? ""),
+				new SQLiteParameter("@EmailBody", item.EmailBody ?? ""));
 			if (added == 0)
             {
                 noti.ShowText("DB-Error", "Insert was not successful!", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -855,15 +853,15 @@ namespace Moses
 				sqlCon.Open();
 				return true;
 			}
-			catch (Exception exc2)
+			catch (Exception exc)
 			{
 				string NotifyText;
-				NotifyText = "ERROR executing MSSQL Query:\n\nException Text:\n" + exc2.ToString();
+				NotifyText = "ERROR executing MSSQL Query:\n\nException Text:\n" + exc.ToString();
 				noti.ShowText("DB-Error", NotifyText, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				if (!testbutton)
 					itm.ItemErrCode = 7;
 				SystemLog_ sysLog = SystemLog_.GetInstance();
-				sysLog.WriteSysLog("ERROR executing MSSQL Query: Exception Text: " + exc2.ToString(), this, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString() + " ItemName=" + itm.ItemName);
+				sysLog.WriteSysLog("ERROR executing MSSQL Query: Exception Text: " + exc.ToString(), this, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString() + " ItemName=" + itm.ItemName);
 				return false;
 			}
 		}
@@ -890,10 +888,8 @@ namespace Moses
 							sqlQuery = itm.ItemMultiSQLQuery2;
 			try
 			{
-                System.Data.SqlClient.SqlDataReader SQLReader = null;
 				System.Data.SqlClient.SqlCommand sqlCom = new System.Data.SqlClient.SqlCommand(sqlQuery, sqlCon);
-                SQLReader = sqlCom.ExecuteReader();
-				return SQLReader;
+				return sqlCom.ExecuteReader();
 			}
 			catch (Exception exc)
 			{
@@ -998,15 +994,15 @@ namespace Moses
                 oraCon.Open();
                 return true;
             }
-            catch (Exception exc2)
+            catch (Exception exc)
             {
                 string NotifyText;
-                NotifyText = "ERROR executing Oracle Query:\n\nException Text:\n" + exc2.Message;
+                NotifyText = "ERROR executing Oracle Query:\n\nException Text:\n" + exc.Message;
                 noti.ShowText("DB-Error", NotifyText, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 if (!testbutton)
                     itm.ItemErrCode = 10;
                 SystemLog_ sysLog = SystemLog_.GetInstance();
-                sysLog.WriteSysLog("ERROR executing Oracle Query: Exception Text: " + exc2.Message, this, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString() + " ItemName=" + itm.ItemName);
+                sysLog.WriteSysLog("ERROR executing Oracle Query: Exception Text: " + exc.Message, this, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString() + " ItemName=" + itm.ItemName);
                 return false;
             }
         }
@@ -1025,16 +1021,13 @@ namespace Moses
                             sqlQuery = itm.ItemMultiSQLQuery2;
             try
             {
-                Oracle.DataAccess.Client.OracleDataReader SQLReader = null;
                 Oracle.DataAccess.Client.OracleCommand oraCom = oraCon.CreateCommand();
                 sqlQuery = sqlQuery.Replace("\r\n", " ");
                 sqlQuery = sqlQuery.Trim(new char[] { ' ' });
                 if (sqlQuery.Substring(sqlQuery.Length - 1, 1) == ";") sqlQuery = sqlQuery.Substring(0, sqlQuery.Length - 1);
                 oraCom.CommandText = sqlQuery;
 
-                SQLReader = oraCom.ExecuteReader();
-
-                return SQLReader;
+                return oraCom.ExecuteReader();
             }
             catch (Exception exc)
             {
@@ -1120,12 +1113,12 @@ namespace Moses
 				sqliteCon.Open();
 				return true;
 			}
-			catch (Exception exc2)
+			catch (Exception exc)
 			{
 				Notify_ noti = Notify_.GetInstance();
-				noti.ShowText("DB-Error", "Error connection to database " + gs.DataBaseName + "\n\n\n\n\n\nException Text:\n" + exc2.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				noti.ShowText("DB-Error", "Error connection to database " + gs.DataBaseName + "\n\n\n\n\n\nException Text:\n" + exc.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				SystemLog_ sysLog = SystemLog_.GetInstance();
-				sysLog.WriteSysLog("Error connection to database " + gs.DataBaseName + ". " + exc2.Message, this, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString() + " ItemName=" + itm.ItemName);
+				sysLog.WriteSysLog("Error connection to database " + gs.DataBaseName + ". " + exc.Message, this, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString() + " ItemName=" + itm.ItemName);
 				return false;
 			}
 		}
@@ -1192,14 +1185,11 @@ namespace Moses
 							sqlQuery = itm.ItemMultiSQLQuery2;
             try
             {
-				System.Data.SQLite.SQLiteDataReader SQLReader = null;
                 System.Data.SQLite.SQLiteCommand sqlCom = sqliteCon.CreateCommand();
                 sqlQuery = sqlQuery.Replace("\r\n", " ");
                 sqlCom.CommandText = sqlQuery;
 
-                SQLReader = sqlCom.ExecuteReader();
-
-                return SQLReader;
+                return sqlCom.ExecuteReader();
             }
             catch (Exception exc)
             {
@@ -1257,15 +1247,15 @@ namespace Moses
 				mysqlCon.Open();
 				return true;
 			}
-			catch (Exception exc2)
+			catch (Exception exc)
 			{
 				string NotifyText;
-				NotifyText = "ERROR executing MySQL Query:\n\nException Text:\n" + exc2.ToString();
+				NotifyText = "ERROR executing MySQL Query:\n\nException Text:\n" + exc.ToString();
 				noti.ShowText("DB-Error", NotifyText, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				if (!testbutton)
 					itm.ItemErrCode = 80;
 				SystemLog_ sysLog = SystemLog_.GetInstance();
-				sysLog.WriteSysLog("ERROR executing MySQL Query: Exception Text: " + exc2.ToString(), this, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString() + " ItemName=" + itm.ItemName);
+				sysLog.WriteSysLog("ERROR executing MySQL Query: Exception Text: " + exc.ToString(), this, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString() + " ItemName=" + itm.ItemName);
 				return false;
 			}
 		}
@@ -1293,10 +1283,8 @@ namespace Moses
 
 			try
 			{
-				MySql.Data.MySqlClient.MySqlDataReader SQLReader = null;
 				MySql.Data.MySqlClient.MySqlCommand sqlCom = new MySql.Data.MySqlClient.MySqlCommand(sqlQuery, mysqlCon);
-				SQLReader = sqlCom.ExecuteReader();
-				return SQLReader;
+				return sqlCom.ExecuteReader();
 			}
 			catch (Exception exc)
 			{
@@ -1363,9 +1351,9 @@ namespace Moses
 					tim + "',@Name,@Host,@Desc);";
 
 			int added = SendSQLStr(insertStr,
-				new SQLiteParameter("@Name", (object)itemName ?? ""),
-				new SQLiteParameter("@Host", (object)itemHost ?? ""),
-				new SQLiteParameter("@Desc", (object)msg ?? ""));
+				new SQLiteParameter("@Name", itemName ?? ""),
+				new SQLiteParameter("@Host", itemHost ?? ""),
+				new SQLiteParameter("@Desc", msg ?? ""));
 			if (added == 0)
 				noti.ShowText("DB-Error", "Insert into T_Log was not successful!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
@@ -1439,8 +1427,8 @@ namespace Moses
 					spaceCheckFreeSpace + ");";
 
 			int added = SendSQLStr(insertStr,
-				new SQLiteParameter("@Name", (object)itemName ?? ""),
-				new SQLiteParameter("@Host", (object)itemHost ?? ""));
+				new SQLiteParameter("@Name", itemName ?? ""),
+				new SQLiteParameter("@Host", itemHost ?? ""));
 			if (added == 0)
 				noti.ShowText("DB-Error", "Insert into T_LogStorage was not successful!", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
