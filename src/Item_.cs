@@ -364,7 +364,7 @@ namespace Moses
         {
             General_ gen = General_.GetInstance();
 
-            int i = 0;
+            int secondsPerUnit = 0;
             if (this.ItemInterval == 0)
             {
                 this.ItemInterval = gen.Interval;
@@ -374,23 +374,23 @@ namespace Moses
             switch (this.ItemTimeUnit)
             {
                 case 0:
-                    i = 1;
+                    secondsPerUnit = 1;
                     break;
                 case 1:
-                    i = 60;
+                    secondsPerUnit = 60;
                     break;
                 case 2:
-                    i = 3600;
+                    secondsPerUnit = 3600;
                     break;
                 case 3:
-                    i = 86400; //24 * 3600
+                    secondsPerUnit = 86400; //24 * 3600
                     break;
             }
 
             this.tmr = new System.Windows.Forms.Timer();
             this.tmr.Enabled = true;
 
-            this.tmr.Interval = this.ItemInterval * i * 1000;
+            this.tmr.Interval = this.ItemInterval * secondsPerUnit * 1000;
             
             this.tmr.Tick += new EventHandler(this.ItemChecks);
         }
@@ -402,9 +402,8 @@ namespace Moses
         //----
         public void TimerStart()
         {
-            EventArgs e = null;
             TimerSetup();
-            ItemChecks(this, e);
+            ItemChecks(this, null);
             this.tmr.Start();
         }
 
@@ -426,9 +425,9 @@ namespace Moses
         //----
         void ItemChecks(object objSender, EventArgs e)
         {
-            bool lRes = SchedulerCheckTime();
+            bool scheduled = SchedulerCheckTime();
 
-            if (this.itemActive == 1 && this.itemInterval > 0 && lRes)
+            if (this.itemActive == 1 && this.itemInterval > 0 && scheduled)
             {
 
                 if (this.ItemPingActive == 1)
@@ -743,7 +742,6 @@ namespace Moses
             this.pingAvg = 0;
             Int64 sum = 0;
 
-            double dblAVG = 0;
             if (this.ItemActive == 1 || test == true)
             {
                 try
@@ -758,7 +756,6 @@ namespace Moses
                         if (pingReply.Status == IPStatus.Success) { this.pingsSucc++; }
 
                         sum = sum + pingReply.RoundtripTime;
-                        dblAVG = dblAVG + pingReply.RoundtripTime;
                     }
                     //
                     //----
@@ -793,7 +790,6 @@ namespace Moses
                     else //--Pings successful
                     {
                         pingAvg = sum / pingsSucc;
-                        dblAVG = sum / pingsSucc;
                         if (this.pingAvg > this.PingTime && this.PingTime > 0)
                         {
                             if (test == true)
@@ -874,13 +870,13 @@ namespace Moses
                     impersonated = impersonate.Impersonate(this.serviceUser, this.servicePWD, this.serviceDomain);
                     foreach (string service in services)
                     {
-                        ServiceController[] m_scServices = ServiceController.GetServices(this.itemHost);//--übergebener Host
+                        ServiceController[] scServices = ServiceController.GetServices(this.itemHost);//--übergebener Host
                         string sName = "";
-                        foreach (ServiceController m_scService in m_scServices)
+                        foreach (ServiceController scService in scServices)
                         {
-                            if (service == m_scService.DisplayName.ToString())
+                            if (service == scService.DisplayName.ToString())
                             {
-                                sName = m_scService.ServiceName.ToString();
+                                sName = scService.ServiceName.ToString();
                                 break;
                             }
                         }
@@ -911,26 +907,26 @@ namespace Moses
         {
             Impersonation impersonate = Impersonation.GetInstance();
             DataTable dt = new DataTable();
-            ServiceController[] m_scServices = null;
+            ServiceController[] scServices = null;
             dt.Columns.Add("State", System.Type.GetType("System.String"));
             dt.Columns.Add("Name", System.Type.GetType("System.String"));
 
             if (this.serviceUser != "" && this.servicePWD != "")
             {
                 impersonate.Impersonate(this.serviceUser, this.servicePWD, this.serviceDomain);
-                m_scServices = ServiceController.GetServices(this.itemHost);//--übergebener Host
+                scServices = ServiceController.GetServices(this.itemHost);//--übergebener Host
                 impersonate.UnImpersonate();
             }
             else
             {
-                m_scServices = ServiceController.GetServices(this.itemHost);//--übergebener Host
+                scServices = ServiceController.GetServices(this.itemHost);//--übergebener Host
             }
 
-            foreach (ServiceController m_scService in m_scServices)
+            foreach (ServiceController scService in scServices)
             {
                 DataRow row = dt.NewRow();
-                row["State"] = m_scService.Status.ToString();
-                row["Name"] = m_scService.DisplayName.ToString();
+                row["State"] = scService.Status.ToString();
+                row["Name"] = scService.DisplayName.ToString();
                 dt.Rows.Add(row);
             }
 
@@ -944,7 +940,7 @@ namespace Moses
         private bool SchedulerCheckTime()
         {
             bool isOk = false;
-            DateTime date = new DateTime(DateTime.Now.Ticks);
+            DateTime date = DateTime.Now;
             int hour = date.Hour;
             //--globale Variable
             string[] aSettings = this.SchedulerSettings.Split(";".ToCharArray());
@@ -1260,7 +1256,6 @@ namespace Moses
         //----
         public void SetupDBMail(string filePathAttachment, string subject, string body)
         {
-            Mail_ mail = Mail_.GetInstance();
             //--------------
             //..... Files 
             //--------------
@@ -1374,18 +1369,17 @@ namespace Moses
         private bool CheckStringInFile(string file, string txt)
         {
             bool res = false;
-            var farrReadFile = default(StreamReader);
-            var strLine = "";
+            string strLine = "";
 
-            farrReadFile = new StreamReader(file, Encoding.Default);
-            while (farrReadFile.EndOfStream == false)
+            StreamReader fileReader = new StreamReader(file, Encoding.Default);
+            while (fileReader.EndOfStream == false)
             {
-                strLine = farrReadFile.ReadLine();
+                strLine = fileReader.ReadLine();
                 strLine = strLine.ToUpper();
                 if (strLine.IndexOf(txt) >= 0) { res = true; }
             }
 
-            farrReadFile.Close();
+            fileReader.Close();
 
             return res;
         }
@@ -1439,9 +1433,8 @@ namespace Moses
                     if (sLine.StartsWith("d") == true)
                     {
                         fileOrFolder = "DIR";
-                        foreach (string sStr in dirList)
+                        foreach (string strSearch in dirList)
                         {
-                            string strSearch = sStr;
                             if (sLine.EndsWith(strSearch) == true) //--roter Text
                             {
                                 //--Speichern DirName in DataTable
@@ -1465,10 +1458,8 @@ namespace Moses
                         if (sLine.EndsWith(".") == false)
                         {
                             fileOrFolder = "FILE";
-                            foreach (string sStr in dirList)
+                            foreach (string strSearch in dirList)
                             {
-                                string strSearch = sStr;
-                                
                                 if (sLine.EndsWith(strSearch) == true)//--blauer Text
                                 {
                                     //--Speichern FileName und wichtige Größen in DataTable
@@ -1557,7 +1548,7 @@ namespace Moses
             long lSize = Convert.ToInt64(searchFileSizeKB);
             bool lSearchSize = lSize > 0;
             long fileSize = 0;
-            bool lTmp = false;
+            bool lSizeReached = false;
             DateTime lDate;
             bool lFile = false;
             StringBuilder sb = new StringBuilder();
@@ -1574,7 +1565,7 @@ namespace Moses
                     lDate = f.LastWriteTime;
                     fileErrName = file;
 
-                    if (lSearchSize && fileSize >= lSize) { lTmp = true; } else { lTmp = false; }
+                    if (lSearchSize && fileSize >= lSize) { lSizeReached = true; } else { lSizeReached = false; }
                     //--Check Attributes
                     if (searchFileAttribute > 0)
                     {
@@ -1586,7 +1577,7 @@ namespace Moses
                         {
                             if (lSearchSize)
                             {
-                                if (lTmp) { lFile = true; }
+                                if (lSizeReached) { lFile = true; }
                             }
                             else
                             {
@@ -1598,7 +1589,7 @@ namespace Moses
                     {
                         if (lSearchSize)
                         {
-                            if (lTmp) { lFile = true; }
+                            if (lSizeReached) { lFile = true; }
                         }
                         else
                         {
@@ -1692,7 +1683,7 @@ namespace Moses
             freeSpace = 0;
             try
             {
-                scope = new ManagementScope(string.Format(@"\\" + this.spaceCheckURL + @"\root\cimv2"));
+                scope = new ManagementScope(@"\\" + this.spaceCheckURL + @"\root\cimv2");
                 if (this.spaceCheckUser.Length > 0)
                 {
                     scope.Options.Username = SpaceCheckUser;
@@ -1744,12 +1735,11 @@ namespace Moses
             string result = "";
             int percent = 0;
             bool bDrive = false;
-            ConnectionOptions options = new ConnectionOptions();
 
             ManagementScope scope = new ManagementScope();
             try
             {
-                scope = new ManagementScope(string.Format(@"\\" + this.spaceCheckURL + @"\root\cimv2"));
+                scope = new ManagementScope(@"\\" + this.spaceCheckURL + @"\root\cimv2");
                 if (this.spaceCheckUser.Length > 0)
                 {
                     scope.Options.Username = SpaceCheckUser;
@@ -1975,7 +1965,7 @@ namespace Moses
 
             try
             {
-                limit = System.DateTime.Today.AddDays((double)eventCheckAge*-1);
+                limit = System.DateTime.Today.AddDays(-eventCheckAge);
                 limit = limit.AddDays(1);
                 if (eventCheckSystem == 1) { log = new EventLog("System", itemHost); } else { log = new EventLog("Application", itemHost); }
                 EventLogEntryCollection logs = log.Entries;
@@ -2032,10 +2022,10 @@ namespace Moses
                 {
                     if (dbq.MSSQLOpenCon(this, true))
                     {
-                        DataSet sdr1 = dbq.MSSQLSendQueryDataSet(this);
-                        if (sdr1 != null)
+                        DataSet ds = dbq.MSSQLSendQueryDataSet(this);
+                        if (ds != null)
                         {
-                            this.CreateSQLstring(sdr1, strHelpSQL, false);
+                            this.CreateSQLstring(ds, strHelpSQL, false);
                             this.CheckMainQuery(ItemMultiSQLQuery2);
                             ItemMultiSQLQuery2 = strSQL2;
                         }
@@ -2047,10 +2037,10 @@ namespace Moses
                 {
                     if (dbq.OracleOpenCon(this, true))
                     {
-                        DataSet sdr1 = dbq.OracleSendQueryDataSet(this);
-                        if (sdr1 != null)
+                        DataSet ds = dbq.OracleSendQueryDataSet(this);
+                        if (ds != null)
                         {
-                            CreateSQLstring(sdr1, strHelpSQL, false);
+                            CreateSQLstring(ds, strHelpSQL, false);
                             CheckMainQuery(ItemMultiSQLQuery2);
                             this.ItemMultiSQLQuery2 = strSQL2;
                         }
@@ -2062,10 +2052,10 @@ namespace Moses
                 {
                     if (dbq.SQLiteOpenCon(this))
                     {
-                        DataSet sdr1 = dbq.SQLiteSendQueryDataSet(this);
-                        if (sdr1 != null)
+                        DataSet ds = dbq.SQLiteSendQueryDataSet(this);
+                        if (ds != null)
                         {
-                            this.CreateSQLstring(sdr1, strHelpSQL, false);
+                            this.CreateSQLstring(ds, strHelpSQL, false);
                             this.CheckMainQuery(ItemMultiSQLQuery2);
                             this.ItemMultiSQLQuery2 = strSQL2;
                         }
@@ -2077,10 +2067,10 @@ namespace Moses
                 {
                     if (dbq.MySQLOpenCon(this, true))
                     {
-                        DataSet sdr1 = dbq.MySQLSendQueryDataSet(this);
-                        if (sdr1 != null)
+                        DataSet ds = dbq.MySQLSendQueryDataSet(this);
+                        if (ds != null)
                         {
-                            this.CreateSQLstring(sdr1, strHelpSQL, false);
+                            this.CreateSQLstring(ds, strHelpSQL, false);
                             this.CheckMainQuery(ItemMultiSQLQuery2);
                             this.ItemMultiSQLQuery2 = strSQL2;
                         }
@@ -2133,7 +2123,6 @@ namespace Moses
         {
             //Initial Value of SQL-String
             string sqlStr = "'";
-            int tmp = 0;
 
             if (ds.Tables[0].Rows.Count >= 1)
             {
@@ -2142,7 +2131,6 @@ namespace Moses
                     foreach (DataRow row in ds.Tables[0].Rows)
                     {
                         sqlStr = sqlStr + row[colName].ToString().Replace("'", "''") + "','";
-                        tmp = tmp + 1;
                     }
 
                     if (sqlStr.Length > 1)
@@ -2192,7 +2180,7 @@ namespace Moses
         //----
         public void VMWareCheckDataStore(DataTable dtStorage, bool isTest = false)
         {
-            bool lres = false;
+            bool limitOk = false;
             double percFree = 0;
             string[] colArr;
 
@@ -2208,15 +2196,15 @@ namespace Moses
                         vMWareDSavailableSpace = Convert.ToInt32(row[1]);
                         if (vMWareLimitUnit == 0)
                         {
-                            if (vMWareDSfreeSpace < vMWareLowerLimit) { lres = false; } else { lres = true; }
+                            if (vMWareDSfreeSpace < vMWareLowerLimit) { limitOk = false; } else { limitOk = true; }
                         }
                         else
                         {
-                            percFree = ((double)vMWareDSfreeSpace / (double)vMWareDSavailableSpace) * 100.0;
-                            if (percFree < vMWareLowerLimit) { lres = false; } else { lres = true; }
+                            percFree = ((double)vMWareDSfreeSpace / vMWareDSavailableSpace) * 100.0;
+                            if (percFree < vMWareLowerLimit) { limitOk = false; } else { limitOk = true; }
                         }
 
-                        if (lres)
+                        if (limitOk)
                         {
                             if (isTest) { vMWareTestResult = "Limits okay"; } else { this.vMWareDSName = row[0].ToString(); ItemErrCode = 100; }
                         }
@@ -2349,7 +2337,7 @@ namespace Moses
         //----
         //.....** LogEvent **
         //----
-        private void LogEvent(int val)
+        private void LogEvent(int errCode)
         {
             Log_ log = Log_.GetInstance();
             string strLog = "";
@@ -2359,7 +2347,7 @@ namespace Moses
             //----
             //.....** Switch Start **
             //----
-            switch (val)
+            switch (errCode)
             {
                 case 1:
                     {
@@ -2676,7 +2664,7 @@ namespace Moses
                     }
                 default:    //-Default Meldung Event
                     {
-                        log.LogMessageToDB("An error code (code: " + val + ")occured for which no log-case is specified", this.ItemName, this.itemHost);
+                        log.LogMessageToDB("An error code (code: " + errCode + ")occured for which no log-case is specified", this.ItemName, this.itemHost);
                         break;
                     }
             } //--End of Switch
