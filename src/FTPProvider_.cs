@@ -89,8 +89,7 @@ namespace Moses
             request.Proxy = null;
             request.KeepAlive = true;
             request.UseBinary = true;
-            FtpWebResponse response;
-            response = (FtpWebResponse)request.GetResponse();
+            FtpWebResponse response = (FtpWebResponse)request.GetResponse();
             fileSize = response.ContentLength;
             request.Abort();
             response.Close();

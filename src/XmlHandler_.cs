@@ -136,8 +136,8 @@ namespace Moses
 
         public String GetNewVersionNbrFromXML()
         {
-            String currVersionNbr = "";
-            if (!InitXMLReader("Settings.xml")) { return currVersionNbr; }
+            String newVersionNbr = "";
+            if (!InitXMLReader("Settings.xml")) { return newVersionNbr; }
             try
             {
                 while (xReader.Read())
@@ -145,7 +145,7 @@ namespace Moses
                     if (xReader.NodeType == XmlNodeType.Element)
                     {
                         if (xReader.Name == "NewVersionNbr")
-                            currVersionNbr = xReader.ReadElementContentAsString();
+                            newVersionNbr = xReader.ReadElementContentAsString();
                     }
                 }
             }
@@ -163,7 +163,7 @@ namespace Moses
                 xReader.Close();
             }
 
-            return currVersionNbr;
+            return newVersionNbr;
         }
 
         public void ResetDBUpdateFlag()
